@@ -1,0 +1,139 @@
+using System.Windows.Forms;
+using Autodesk.AutoCAD.Colors;
+
+namespace Autodesk.AutoCAD.Internal
+{
+	#region TrueColorPicker
+
+    /// <summary>
+    /// The native picker block is allocated here and owned through m_pCtrl.
+    /// </summary>
+    public sealed unsafe class TrueColorPicker : ComboBoxWrapper
+	{
+        /// <summary>
+        /// The same pointer is read as a ViewportBlock here and then cast to the native combo type
+        /// for the calls below.
+        /// </summary>
+        ViewportBlock* imp() { return (ViewportBlock*)m_pCtrl; }
+
+        public TrueColorPicker()
+        {
+            bool flag = false;
+            try
+            {
+                if (!InAcad)
+                {
+                    flag = true;
+                }
+                else
+                {
+                    // Native allocation of 0x2a0 bytes; a null result leaves m_pCtrl null, so
+                    // CreateParams keeps the default window class.
+                    ViewportBlock* localPointer = (ViewportBlock*)Module1.@new(0x2a0);
+                    bool flag2 = false;
+                    ViewportBlock* localPointerRet;
+                    try
+                    {
+                        if (localPointer != null)
+                        {
+                            localPointerRet = Module1.TrueColorPickerImpl_ctor(localPointer, this);
+                            flag2 = true;
+                        }
+                        else
+                        {
+                            localPointerRet = null;
+                            flag2 = true;
+                        }
+                    }
+                    finally
+                    {
+                        // Only when the native constructor throws is the raw block freed, so a
+                        // half-built object is never kept in m_pCtrl.
+                        if (!flag2)
+                        {
+                            Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
+                        }
+                    }
+                    m_pCtrl = (NativeWindow*)localPointerRet;
+                    flag = true;
+                }
+            }
+            finally
+            {
+                if (!flag)
+                {
+                    base.Dispose(true);
+                }
+            }
+    	}
+
+        public Autodesk.AutoCAD.Colors.Color GetCurrentItemColor()
+        {
+            // The new managed Color wraps a native AcCmColor, which the native call below fills in
+            // directly.
+            Autodesk.AutoCAD.Colors.Color c = new Autodesk.AutoCAD.Colors.Color();
+            AcCmColor* pCol = (AcCmColor*)c.UnmanagedObject.ToPointer();
+            Module1.GetCurrentItemColor((CAcUiTrueColorComboBoxEx*)imp(), pCol);
+            return c;
+        }
+
+    }
+	#endregion TrueColorPicker
+
+	#region LineWeightPicker
+
+    /// <summary>
+    /// Same construction pattern as TrueColorPicker, but with a 0x180-byte native block.
+    /// </summary>
+    public sealed unsafe class LineWeightPicker : ComboBoxWrapper
+	{
+		public LineWeightPicker()
+		{
+            bool flag = false;
+            try
+            {
+                if (!InAcad)
+                {
+                    flag = true;
+                }
+                else
+                {
+                    GroupControlBlock* localPointer = (GroupControlBlock*)Module1.@new(0x180);
+                    bool flag2 = false;
+                    GroupControlBlock* localPointerRet;
+                    try
+                    {
+                        if (localPointer != null)
+                        {
+                            localPointerRet = Module1.LineWeightPickerImpl_ctor(localPointer, this);
+                            flag2 = true;
+                        }
+                        else
+                        {
+                            localPointerRet = null;
+                            flag2 = true;
+                        }
+                    }
+                    finally
+                    {
+                        if (!flag2)
+                        {
+                            // Frees the allocation only when the native constructor throws.
+                            Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
+                        }
+                    }
+                    m_pCtrl = (NativeWindow*)localPointerRet;
+                    flag = true;
+                }
+            }
+            finally
+            {
+                if (!flag)
+                {
+                    base.Dispose(true);
+                }
+            }
+       }
+	}
+	#endregion LineWeightPicker
+}

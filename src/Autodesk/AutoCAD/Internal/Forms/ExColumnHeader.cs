@@ -1,0 +1,43 @@
+using System.Windows.Forms;
+
+namespace Autodesk.AutoCAD.Internal.Forms {
+#region ExColumnHeader
+/// <summary>
+/// Column header that can opt in to in-place cell editing; it is expected to live only inside an
+/// ExListView.
+/// </summary>
+public class ExColumnHeader : ColumnHeader {
+	protected object m_tag;
+	protected bool m_allowCellEdit;
+	public bool AllowCellEdit {
+		get { return m_allowCellEdit; }
+		set { m_allowCellEdit = value; }
+	}
+	public virtual ExListView ListView {
+		get {
+			// Yields null when the header sits in a plain ListView, so callers must cope with
+			// null.
+			DebugUtil.Assert(base.ListView is ExListView);
+			return base.ListView as ExListView;
+		}
+	}
+}
+#endregion
+
+
+/// <summary>
+/// Label edit arguments extended with a column index; the base Item value is reused as the row
+/// index.
+/// </summary>
+public class ListViewCellEditEventArgs : LabelEditEventArgs {
+	protected int m_colIndex;
+	public ListViewCellEditEventArgs(int rowIndex, int colIndex, string sLabel)
+		: base(rowIndex, sLabel) {
+		m_colIndex = colIndex;
+	}
+	/// <summary>Zero-based row index</summary>
+	public int RowIndex { get { return this.Item; } }
+	public int ColumnIndex { get { return m_colIndex; } }
+}
+
+} // end of namespace Forms
