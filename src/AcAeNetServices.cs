@@ -1,3 +1,5 @@
+using AcMgdInternal;
+
 public class AcAeNetServices
 {
   /// <summary>

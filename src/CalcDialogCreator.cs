@@ -1,6 +1,7 @@
 #region Imports
 
 using System.Windows.Forms;
+using AcMgdInternal;
 
 #endregion
 

@@ -651,7 +651,7 @@ internal partial class Module1
 		IPEState* ptr = (IPEState*)(*(long*)holder);
 		if (ptr != null)
 		{
-			DestroyIpeState(ptr);
+			DestroyIPEState(ptr);
 			delete((void*)ptr);
 		}
 	}

@@ -116,7 +116,7 @@ namespace Autodesk.AutoCAD.AcCalc {
     /// </summary>
     public string ToString(IFormatProvider provider)
     {
-      if (m_Type == ValueTypeEnum.VALTYPE_POINT) {
+      if (m_Type == ValueTypeEnum.VectorType) {
         return String.Format(provider, "[{0},{1},{2}]", m_V.X, m_V.Y, m_V.Z);
       }
       else {

@@ -426,15 +426,12 @@ namespace Autodesk.AutoCAD.Internal.Reactors
 
   public delegate void WorkspaceRestoreEventHandler(System.Object sender,
                       WorkspaceEventArgs e);
-}
 
-namespace Autodesk.AutoCAD.Internal.Forms
-{
-	public interface IInPlaceEditUpdater
-	{
-		bool IpeIsValidText(InPlaceEditControl edit, string text);
-		void IpeUpdateText(InPlaceEditControl edit, string text);
-	}
+  public delegate void WorkspaceRibbonSaveEventHandler(System.Object sender,
+                      WorkspaceEventArgs e);
+
+  public delegate void WorkspaceRibbonSavedEventHandler(System.Object sender,
+                      WorkspaceEventArgs e);
 }
 
 namespace Autodesk.AutoCAD.AcCalc

@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using Autodesk.AutoCAD.Runtime.SystemObjects;
+using static Autodesk.AutoCAD.Runtime.SystemObjects;
 
 namespace Autodesk.AutoCAD.Internal {
 	/// <summary>

@@ -7,6 +7,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 using System.Windows.Forms; // To use Control for check whether mouse hit or not
 using System.Drawing;       // To use Rectangle
+using AcMgdInternal;
 
 namespace Autodesk.AutoCAD.Internal
 {
@@ -837,7 +838,7 @@ namespace Autodesk.AutoCAD.Internal
             {
                 return null;
             }
-            return ((CPreviewStatic*)(((ControlWrapper)this).m_pCtrl));
+            return ((CPreviewStatic*)(this.m_pCtrl));
         }
 
         /// <summary>
@@ -979,7 +980,7 @@ namespace Autodesk.AutoCAD.Internal
             {
                 return null;
             }
-            return ((CAcTableStylePreview*)(((ControlWrapper)this).m_pCtrl));
+            return ((CAcTableStylePreview*)(this.m_pCtrl));
         }
 
         /// <summary>
@@ -1054,7 +1055,7 @@ namespace Autodesk.AutoCAD.Internal
             {
                 return null;
             }
-            return ((CAdUiQuickStartLink*)(((ControlWrapper)this).m_pCtrl));
+            return ((CAdUiQuickStartLink*)(this.m_pCtrl));
         }
 
         /// <summary>
@@ -1384,6 +1385,12 @@ namespace Autodesk.AutoCAD.Windows
                 this.msUserTag = value;
             }
         }
+    }
+
+    public enum MenuGroupTypeEnum
+    {
+        Main,
+        Partial
     }
 
     [Autodesk.AutoCAD.Runtime.WrapperAttribute("")]

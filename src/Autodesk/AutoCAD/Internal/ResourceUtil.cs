@@ -1,5 +1,5 @@
 using System;
-using Autodesk.AutoCAD.Runtime.SystemObjects;
+using static Autodesk.AutoCAD.Runtime.SystemObjects;
 using System.Resources;
 using System.Globalization; // For CultureInfo
 

@@ -25,19 +25,4 @@ public class ExColumnHeader : ColumnHeader {
 #endregion
 
 
-/// <summary>
-/// Label edit arguments extended with a column index; the base Item value is reused as the row
-/// index.
-/// </summary>
-public class ListViewCellEditEventArgs : LabelEditEventArgs {
-	protected int m_colIndex;
-	public ListViewCellEditEventArgs(int rowIndex, int colIndex, string sLabel)
-		: base(rowIndex, sLabel) {
-		m_colIndex = colIndex;
-	}
-	/// <summary>Zero-based row index</summary>
-	public int RowIndex { get { return this.Item; } }
-	public int ColumnIndex { get { return m_colIndex; } }
-}
-
 } // end of namespace Forms

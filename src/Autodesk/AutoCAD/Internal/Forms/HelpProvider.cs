@@ -282,12 +282,12 @@ namespace Autodesk.AutoCAD.Internal.Forms {
 			mWthTextBlock.FontWeight = FontWeights.Bold;
 			mWthSeparator = new Rectangle();
 			mWthSeparator.Height = 1;
-			mWthSeparator.Fill = new SolidColorBrush( Colors.Gray );
+			mWthSeparator.Fill = new SolidColorBrush( System.Windows.Media.Colors.Gray );
 
 			// Add a separator
 			Rectangle separator = new Rectangle();
 			separator.Height = 1;
-			separator.Fill = new SolidColorBrush( Colors.Gray );
+			separator.Fill = new SolidColorBrush( System.Windows.Media.Colors.Gray );
 
 			// Add a help icon
 			BitmapImage bitmapImage = new BitmapImage();

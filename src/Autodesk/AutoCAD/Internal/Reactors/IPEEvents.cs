@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 using Autodesk.AutoCAD.DatabaseServices;
+using static Module1;
 
 namespace Autodesk.AutoCAD.Internal.Reactors
 {

@@ -1,0 +1,124 @@
+// Stand-in for the host's calculator engine (AcCalEvaluator and its exports): the engine, its
+// global variables, contexts and results live in the host's heap.
+using System;
+using System.Runtime.InteropServices;
+
+namespace StandIn
+{
+    public static unsafe partial class Host
+    {
+        private static AcCalEvaluator* calcEngine;
+
+        internal static AcCalEvaluator* CalcEngine
+        {
+            get
+            {
+                if (calcEngine == null)
+                {
+                    calcEngine = (AcCalEvaluator*)NewObject("AcCalEvaluator", sizeof(AcCalEvaluator));
+                    calcEngine->variables = (AcCalGlobalVarCollection*)NewObject("AcCalGlobalVarCollection", sizeof(AcCalGlobalVarCollection));
+                    calcEngine->variables->cursor = -1;
+                }
+                return calcEngine;
+            }
+        }
+
+        /// <summary>Defines the engine's global variable name, or changes its value.</summary>
+        public static void SetCalcVariable(string name, double value)
+        {
+            AcCalGlobalVarCollection* variables = CalcEngine->variables;
+            for (int i = 0; i < variables->count; i++)
+            {
+                if (new string(variables->items[i]->name.buffer) == name)
+                {
+                    variables->items[i]->value = value;
+                    return;
+                }
+            }
+            AcCalGlobalVar** items = (AcCalGlobalVar**)Alloc((ulong)((variables->count + 1) * sizeof(void*)));
+            for (int i = 0; i < variables->count; i++)
+                items[i] = variables->items[i];
+            if (variables->items != null)
+                Free(new IntPtr(variables->items));
+            AcCalGlobalVar* variable = (AcCalGlobalVar*)NewObject("AcCalGlobalVar", sizeof(AcCalGlobalVar));
+            variable->name.buffer = NewString(name);
+            variable->value = value;
+            items[variables->count] = variable;
+            variables->items = items;
+            variables->count++;
+        }
+
+        /// <summary>A copy of text in the host's heap.</summary>
+        internal static char* NewString(string text)
+        {
+            char* copy = (char*)Alloc((ulong)((text.Length + 1) * sizeof(char)));
+            for (int i = 0; i < text.Length; i++)
+                copy[i] = text[i];
+            return copy;
+        }
+
+        /// <summary>A calculator context with the given angle units (a native angle_units value).</summary>
+        public static IntPtr NewCalcContext(int angleUnits)
+        {
+            AcCalcContext* context = (AcCalcContext*)NewObject("AcCalcContext", sizeof(AcCalcContext));
+            context->angleUnits = (angle_units)angleUnits;
+            return new IntPtr(context);
+        }
+
+        public static int CalcContextAngleUnits(IntPtr context) => (int)((AcCalcContext*)context)->angleUnits;
+
+        /// <summary>A result of the engine: its value, shown as text and as drawing-unit text.</summary>
+        public static IntPtr NewCalcResult(double value, string text, string dwgText)
+        {
+            AcCalResult* result = (AcCalResult*)NewObject("AcCalResult", sizeof(AcCalResult));
+            result->value = value;
+            result->text = NewString(text);
+            result->dwgText = NewString(dwgText);
+            return new IntPtr(result);
+        }
+    }
+}
+
+internal static unsafe class AcCalCalcEngineWrapper
+{
+	internal static AcCalEvaluator* __managedGetEngine() => StandIn.Host.CalcEngine;
+}
+
+internal static unsafe class AcCalGlobalVarUsingManaged
+{
+	internal static char* __extInvokeGetName(AdString* name) => name->buffer;
+}
+
+internal static unsafe class CalcExport
+{
+	internal static AcCalGlobalVarCollection* __extInvokeGetGlobalVarCollection(AcCalEvaluator* engine) => engine->variables;
+
+	internal static angle_units __extInvokeGetAngleUnits(AcCalcContext* context) => context->angleUnits;
+
+	internal static void __extInvokeSetAngleUnits(AcCalcContext* context, angle_units units) => context->angleUnits = units;
+
+	/// <summary>The variable under the cursor; null before the first MoveNext and past the end.</summary>
+	internal static AcCalGlobalVar* __extInvokeGetCurrentVar(AcCalGlobalVarCollection* variables)
+		=> variables->cursor >= 0 && variables->cursor < variables->count ? variables->items[variables->cursor] : null;
+
+	internal static bool __extInvokeMoveNext(AcCalGlobalVarCollection* variables)
+	{
+		if (variables->cursor < variables->count)
+			variables->cursor++;
+		return variables->cursor < variables->count;
+	}
+
+	internal static void __extInvokeReset(AcCalGlobalVarCollection* variables) => variables->cursor = -1;
+
+	internal static void delete(AcCalcContext* context) => Module1.delete(context);
+}
+
+internal static unsafe partial class NativeMethods
+{
+	/// <summary>A heap copy of the result's text, in drawing units unless dwgUnits is false.</summary>
+	internal static char* GetResultString(AcCalResult* result, bool dwgUnits = true)
+	{
+		char* text = dwgUnits ? result->dwgText : result->text;
+		return text == null ? null : StandIn.Host.NewString(new string(text));
+	}
+}

@@ -1,0 +1,170 @@
+// Stand-in for the host's native UI controls behind the managed wrappers: group control, combo
+// boxes, preview, table style preview, quick start link and search box. Each native control is a
+// block in the host's heap; its state is the fields the calls below read and write.
+using System;
+using System.Collections.Generic;
+
+namespace StandIn
+{
+    public static unsafe partial class Host
+    {
+        /// <summary>Native controls the host has created and not yet destroyed.</summary>
+        public static readonly HashSet<IntPtr> NativeControls = new HashSet<IntPtr>();
+        /// <summary>The current item's colour of each true-colour combo box.</summary>
+        public static readonly Dictionary<IntPtr, int> ComboItemColors = new Dictionary<IntPtr, int>();
+        /// <summary>The title buttons each group control has enabled, by cookie.</summary>
+        public static readonly Dictionary<IntPtr, HashSet<uint>> EnabledTitleButtons = new Dictionary<IntPtr, HashSet<uint>>();
+        public static readonly Dictionary<IntPtr, List<string>> ControlCalls = new Dictionary<IntPtr, List<string>>();
+        /// <summary>The database and table each table style preview shows.</summary>
+        public static readonly Dictionary<IntPtr, (IntPtr Database, IntPtr Table)> PreviewContents = new Dictionary<IntPtr, (IntPtr, IntPtr)>();
+
+        internal static void Created(void* control) => NativeControls.Add(new IntPtr(control));
+
+        internal static void Destroyed(void* control)
+        {
+            if (!NativeControls.Remove(new IntPtr(control)))
+                throw new InvalidOperationException("destroying a native control that does not exist");
+        }
+
+        internal static void Call(void* control, string call)
+        {
+            IntPtr key = new IntPtr(control);
+            if (!NativeControls.Contains(key))
+                throw new InvalidOperationException(call + " on a native control that does not exist");
+            if (!ControlCalls.TryGetValue(key, out List<string> calls))
+                ControlCalls[key] = calls = new List<string>();
+            calls.Add(call);
+        }
+
+        /// <summary>The native group control tells its managed control about an event (a GroupControlEventIndex).</summary>
+        public static void RaiseGroupControlEvent(IntPtr nativeControl, int index)
+            => ((Autodesk.AutoCAD.Internal.AcMgGroupControl*)nativeControl)->OnGroupControlEvent((Autodesk.AutoCAD.Internal.GroupControlEventIndex)index);
+    }
+}
+
+internal static unsafe partial class NativeMethods
+{
+	internal static void CreateGroupControl(Autodesk.AutoCAD.Internal.AcMgGroupControl* control)
+	{
+		control->ctrl.headerHeight = 20;
+		control->ctrl.restoredHeight = 100;
+		control->ctrl.hidden = 1;
+		StandIn.Host.Created(control);
+	}
+
+	internal static int GetHeaderHeight(CAdUiGroupCtrl* control) => control->headerHeight;
+
+	internal static void SetHeaderHeight(CAdUiGroupCtrl* control, int height) => control->headerHeight = height;
+
+	internal static bool GetHidden(CAdUiGroupCtrl* control) => control->hidden != 0;
+
+	internal static void SetHidden(CAdUiGroupCtrl* control, bool hidden) => control->hidden = hidden ? (byte)1 : (byte)0;
+
+	internal static bool GetMinimized(CAdUiGroupCtrl* control) => control->minimized != 0;
+
+	internal static int GetRestoredHeight(Autodesk.AutoCAD.Internal.AcMgGroupControl* control) => control->ctrl.restoredHeight;
+
+	internal static void SetRestoredHeight(Autodesk.AutoCAD.Internal.AcMgGroupControl* control, int height) => control->ctrl.restoredHeight = height;
+
+	internal static void SetActive(CAdUiGroupCtrl* control, bool active) => control->active = active ? (byte)1 : (byte)0;
+
+	/// <summary>Enables or disables the title button with the given cookie; false when there is none.</summary>
+	internal static bool EnableTitleButton(Autodesk.AutoCAD.Internal.AcMgGroupControl* control, uint* cookie, bool enable)
+	{
+		if (!StandIn.Host.EnabledTitleButtons.TryGetValue(new IntPtr(control), out HashSet<uint> buttons))
+			return false;
+		if (enable)
+			buttons.Add(*cookie);
+		else
+			buttons.Remove(*cookie);
+		return true;
+	}
+}
+
+internal partial class Module1
+{
+	internal static unsafe void CreateNativeComboBox(NativeWindow* combo) => StandIn.Host.Created(combo);
+
+	internal static unsafe void DestroyNativeWindow(NativeWindow* window) => StandIn.Host.Destroyed(window);
+
+	internal static unsafe void DestroyTrueColorComboBox(CAcUiTrueColorComboBoxEx* combo) => StandIn.Host.Destroyed(combo);
+
+	internal static unsafe void DestroyLineWeightComboBox(CAcUiLineWeightComboBox* combo) => StandIn.Host.Destroyed(combo);
+
+	internal static unsafe void DestroyComboBox(CAdUiComboBox* combo) => StandIn.Host.Destroyed(combo);
+
+	internal static unsafe void DestroyGroupControl(Autodesk.AutoCAD.Internal.AcMgGroupControl* control) => StandIn.Host.Destroyed(control);
+
+	internal static unsafe void DestroyQuickStartLink(CAdUiQuickStartLink* link) => StandIn.Host.Destroyed(link);
+
+	internal static unsafe void DestroySearchBox(CAdUiSearchBox* searchBox) => StandIn.Host.Destroyed(searchBox);
+
+	internal static unsafe void DeleteNative(void* pointer) => delete(pointer);
+
+	internal static unsafe void GetCurrentItemColor(CAcUiTrueColorComboBoxEx* combo, AcCmColor* color)
+	{
+		StandIn.Host.Call(combo, "GetCurrentItemColor");
+		color->rgb = StandIn.Host.ComboItemColors.TryGetValue(new IntPtr(combo), out int rgb) ? rgb : 0;
+	}
+}
+
+internal static unsafe class AcadPreviewStaticManaged
+{
+	internal static void CPreviewStatic_ShowEntity(CPreviewStatic* preview, double width, double height, AcDbEntity* entity, bool added)
+		=> StandIn.Host.Call(preview, FormattableString.Invariant($"ShowEntity {width} {height} {(long)entity} {added}"));
+
+	internal static void CPreviewStatic_Init(CPreviewStatic* preview, bool flag) => StandIn.Host.Call(preview, "Init " + flag);
+
+	internal static void CPreviewStatic_ErasePreview(CPreviewStatic* preview) => StandIn.Host.Call(preview, "ErasePreview");
+
+	internal static int CPreviewStatic_CreateModel(CPreviewStatic* preview)
+	{
+		StandIn.Host.Call(preview, "CreateModel");
+		return (int)Acad.ErrorStatus.OK;
+	}
+
+	internal static int CPreviewStatic_RefreshPreview(CPreviewStatic* preview)
+	{
+		StandIn.Host.Call(preview, "RefreshPreview");
+		return (int)Acad.ErrorStatus.OK;
+	}
+
+	internal static void CPreviewStatic_ClearAll(CPreviewStatic* preview) => StandIn.Host.Call(preview, "ClearAll");
+}
+
+internal static unsafe class AcadTableStylePreviewManaged
+{
+	internal static void CAcTableStylePreview_set_NumRows(CAcTableStylePreview* preview, int rows) => StandIn.Host.Call(preview, "NumRows " + rows);
+
+	internal static void CAcTableStylePreview_set_NumColumns(CAcTableStylePreview* preview, int columns) => StandIn.Host.Call(preview, "NumColumns " + columns);
+
+	internal static void CAcTableStylePreview_set_Database(CAcTableStylePreview* preview, AcDbDatabase* database)
+	{
+		StandIn.Host.Call(preview, "Database");
+		StandIn.Host.PreviewContents.TryGetValue(new IntPtr(preview), out var contents);
+		StandIn.Host.PreviewContents[new IntPtr(preview)] = (new IntPtr(database), contents.Table);
+	}
+
+	internal static AcDbDatabase* CAcTableStylePreview_get_Database(CAcTableStylePreview* preview)
+		=> StandIn.Host.PreviewContents.TryGetValue(new IntPtr(preview), out var contents) ? (AcDbDatabase*)contents.Database : null;
+
+	internal static AcDbEntity* CAcTableStylePreview_get_Table(CAcTableStylePreview* preview)
+		=> StandIn.Host.PreviewContents.TryGetValue(new IntPtr(preview), out var contents) ? (AcDbEntity*)contents.Table : null;
+
+	internal static int CAcTableStylePreview_EnablePreview(CAcTableStylePreview* preview, int enable)
+	{
+		StandIn.Host.Call(preview, "EnablePreview " + enable);
+		return 1;
+	}
+}
+
+internal static unsafe class AcadSearchBoxManaged
+{
+	internal static bool CAdUiSearchBox_IsEditEmpty(CAdUiSearchBox* searchBox) => searchBox->text == null || *searchBox->text == '\0';
+
+	internal static void CAdUiSearchBox_ClearEditor(CAdUiSearchBox* searchBox)
+	{
+		if (searchBox->text != null)
+			*searchBox->text = '\0';
+	}
+}

@@ -1,0 +1,55 @@
+// Stand-in for the rest of the host application's managed API that this library reaches
+// (Geometry, Colors, ApplicationServices, EditorInput, GraphicsInterface): only called members.
+using System;
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.Geometry
+{
+    public struct Matrix3d
+    {
+    }
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
+    /// <summary>A colour over a native AcCmColor that this wrapper owns.</summary>
+    [Wrapper("AcCmColor")]
+    public sealed class Color : DisposableWrapper
+    {
+        public unsafe Color() : base(new IntPtr(Module1.@new((ulong)sizeof(AcCmColor))), true) { }
+
+        internal Color(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) { }
+
+        public unsafe System.Drawing.Color ColorValue => System.Drawing.Color.FromArgb(((AcCmColor*)UnmanagedObject)->rgb);
+
+        public static unsafe Color FromRgb(byte red, byte green, byte blue)
+        {
+            Color color = new Color();
+            ((AcCmColor*)color.UnmanagedObject)->rgb = unchecked((int)0xFF000000) | red << 16 | green << 8 | blue;
+            return color;
+        }
+    }
+}
+
+namespace Autodesk.AutoCAD.ApplicationServices
+{
+    [Wrapper("AcApDocument")]
+    public sealed class Document : DisposableWrapper
+    {
+        internal Document(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) { }
+
+        protected override void DeleteUnmanagedObject() { }
+    }
+
+    public static class Application
+    {
+        public static void InvokeHelp(string helpFile, string topic) => StandIn.Host.HelpRequests.Add(helpFile + "#" + topic);
+
+        public static object GetSystemVariable(string name)
+            => StandIn.Host.SystemVariables.TryGetValue(name.ToUpperInvariant(), out object value) ? value : null;
+    }
+}
+
+namespace Autodesk.AutoCAD.EditorInput { }
+
+namespace Autodesk.AutoCAD.GraphicsInterface { }
