@@ -66,6 +66,19 @@ namespace StandIn
         public static bool CipOperational;
         public static int ServiceRequests;
 
+        /// <summary>The host's commands that this library carries out, by command name.</summary>
+        private static readonly Dictionary<string, Action> LibraryCommands = new Dictionary<string, Action>
+        {
+            { "SCALELISTEDIT", Module1.InvokeScaleListEdit }, { "OBJECTSCALE", Module1.InvokeObjectScale },
+        };
+
+        /// <summary>Runs one of the library's commands, as when the user types its name.</summary>
+        public static void RunCommand(string name)
+        {
+            Commands.Add(name);
+            LibraryCommands[name]();
+        }
+
         /// <summary>Makes a document, with its native object, as the host opens a drawing.</summary>
         public static Autodesk.AutoCAD.ApplicationServices.Document NewDocument()
             => (Autodesk.AutoCAD.ApplicationServices.Document)Autodesk.AutoCAD.Runtime.DisposableWrapper.Create(
