@@ -131,7 +131,7 @@ namespace Autodesk.AutoCAD.Runtime
                 return null;
             for (string name = StandIn.Host.ClassOf(unmanagedPointer); name != null; name = StandIn.Host.ParentClassOf(name))
             {
-                foreach (Type type in typeof(RXObject).Assembly.GetTypes())
+                foreach (Type type in WrapperTypes())
                 {
                     if (typeof(RXObject).IsAssignableFrom(type) && !type.IsAbstract
                         && type.GetCustomAttribute<WrapperAttribute>(false)?.Name == name)
@@ -139,6 +139,19 @@ namespace Autodesk.AutoCAD.Runtime
                 }
             }
             throw new Exception(ErrorStatus.NotApplicable);
+        }
+
+        /// <summary>The library's types; under Mono those that need WPF do not load and are left out.</summary>
+        private static Type[] WrapperTypes()
+        {
+            try
+            {
+                return typeof(RXObject).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return Array.FindAll(e.Types, type => type != null);
+            }
         }
     }
 }
