@@ -16,6 +16,10 @@ public class LookupColumnDescriptorCollection : DisposableWrapper,
   /// alone and never touch the native array.
   /// </summary>
   ArrayList mpItems = new ArrayList();
+  public LookupColumnDescriptorCollection() { }
+  protected internal LookupColumnDescriptorCollection(IntPtr unmanagedObjPtr, bool autoDelete)
+    : base(unmanagedObjPtr, autoDelete) {
+  }
 #pragma warning disable 12023
   internal unsafe NativePointerL* GetImpObj() {
     return (NativePointerL*)UnmanagedObject.ToPointer();
