@@ -1,7 +1,9 @@
 // Stand-in for the host's calculator engine (AcCalEvaluator and its exports): the engine, its
-// global variables, contexts and results live in the host's heap.
+// global variables, contexts and results live in the host's heap. The engine calls back through
+// the services that the library handed to it and to its contexts.
 using System;
 using System.Runtime.InteropServices;
+using Autodesk.AutoCAD.AcCalc;
 
 namespace StandIn
 {
@@ -23,7 +25,10 @@ namespace StandIn
             }
         }
 
-        /// <summary>Defines the engine's global variable name, or changes its value.</summary>
+        /// <summary>
+        /// Defines the engine's global variable name, or changes its value, and tells the engine's
+        /// global variable services.
+        /// </summary>
         public static void SetCalcVariable(string name, double value)
         {
             AcCalGlobalVarCollection* variables = CalcEngine->variables;
@@ -32,6 +37,7 @@ namespace StandIn
                 if (new string(variables->items[i]->name.buffer) == name)
                 {
                     variables->items[i]->value = value;
+                    CalcVariableModified(variables->items[i], false);
                     return;
                 }
             }
@@ -46,6 +52,45 @@ namespace StandIn
             items[variables->count] = variable;
             variables->items = items;
             variables->count++;
+            CalcVariableModified(variable, true);
+        }
+
+        private static void CalcVariableModified(AcCalGlobalVar* variable, bool isNew)
+        {
+            CAcCalcGlobalVarServicesForManaged* services = CalcExport.__extInvokeGetGlobalVarServices(CalcEngine);
+            if (services != null)
+                services->globalVariableModified(variable->name.buffer, variable->value, isNew);
+        }
+
+        /// <summary>The engine writes text to the host of a context.</summary>
+        public static void CalcWriteString(IntPtr context, string text)
+        {
+            fixed (char* chars = text)
+                CalcExport.__extInvokeGetHostServices((AcCalcContext*)context)->writeString(chars);
+        }
+
+        /// <summary>The engine runs the interactive function name in a context, giving result.</summary>
+        public static void RunInteractiveFunction(IntPtr context, string name, IntPtr result)
+        {
+            CAcCalcHostServicesForManaged* services = CalcExport.__extInvokeGetHostServices((AcCalcContext*)context);
+            fixed (char* chars = name)
+            {
+                services->funcProlog(chars, (AcCalResult*)result);
+                services->funcEpilog(chars, (AcCalResult*)result);
+            }
+        }
+
+        /// <summary>
+        /// The host shows the calculator through the registered creator function while the
+        /// context's host is in the calculator state, and takes the native result it returns.
+        /// </summary>
+        public static IntPtr ShowCalculator(IntPtr context, string statusRegion, string currentValue, bool applyable)
+        {
+            CAcCalcHostServicesForManaged* services = CalcExport.__extInvokeGetHostServices((AcCalcContext*)context);
+            services->setHostState(true);
+            CalcResult result = CalcDialogCreator.GetCreatorFunc()?.Invoke(statusRegion, currentValue, applyable);
+            services->setHostState(false);
+            return result == null ? IntPtr.Zero : result.UnmanagedObject;
         }
 
         /// <summary>A copy of text in the host's heap.</summary>
@@ -96,6 +141,14 @@ internal static unsafe class CalcExport
 	internal static angle_units __extInvokeGetAngleUnits(AcCalcContext* context) => context->angleUnits;
 
 	internal static void __extInvokeSetAngleUnits(AcCalcContext* context, angle_units units) => context->angleUnits = units;
+
+	internal static CAcCalcHostServicesForManaged* __extInvokeGetHostServices(AcCalcContext* context) => (CAcCalcHostServicesForManaged*)context->hostServices;
+
+	internal static void __extInvokeSetHostServices(AcCalcContext* context, CAcCalcHostServicesForManaged* services) => context->hostServices = (long)services;
+
+	internal static CAcCalcGlobalVarServicesForManaged* __extInvokeGetGlobalVarServices(AcCalEvaluator* engine) => (CAcCalcGlobalVarServicesForManaged*)engine->globalVariableServices;
+
+	internal static void __extInvokeSetGlobalVarServices(AcCalEvaluator* engine, CAcCalcGlobalVarServicesForManaged* services) => engine->globalVariableServices = (long)services;
 
 	/// <summary>The variable under the cursor; null before the first MoveNext and past the end.</summary>
 	internal static AcCalGlobalVar* __extInvokeGetCurrentVar(AcCalGlobalVarCollection* variables)

@@ -320,12 +320,6 @@ namespace Native.Handles
     }
 }
 
-namespace Autodesk.AutoCAD.AcCalc
-{
-    internal struct CAcCalcHostServicesForManaged { public long manager; }
-    internal struct CAcCalcGlobalVarServicesForManaged { public long manager; }
-}
-
 namespace Autodesk.AutoCAD.Windows
 {
     internal struct HwndControlHostWnd { public long hwnd; }

@@ -20,6 +20,10 @@ namespace Autodesk.AutoCAD.AcCalc
         }
       }
     }
+    internal unsafe CalcContext(System.IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete)
+    {
+      m_HostServices = CAcCalcHostServicesForManaged.Of(GetImpObj());
+    }
     private CalcHostServices m_HostServices;
     private angle_units m_AngleUnits;
     public CalcHostServices HostServices
