@@ -6,13 +6,23 @@ public partial class ControlWrapper
     protected unsafe bool InAcad => AcedLayerUtilities.adsw_acadMainWnd() != null;
 
     /// <summary>
-    /// Destroys and frees the native control, once.
+    /// Destroys and frees the native control, once, through the destructor of its kind; the
+    /// pickers' blocks also hold a GC handle to this control.
     /// </summary>
     unsafe void MC_RealDispose()
     {
         if (m_pCtrl != null)
         {
-            Module1.DestroyNativeWindow(m_pCtrl);
+            if (this is Autodesk.AutoCAD.Internal.ComboBoxWrapper)
+                Module1.ComboBoxImpl_dtor(m_pCtrl);
+            if (this is Autodesk.AutoCAD.Internal.TrueColorPicker)
+                Module1.DispatchTrueColorComboBox((ComboBoxHandleGm*)m_pCtrl);
+            else if (this is Autodesk.AutoCAD.Internal.LineWeightPicker)
+                Module1.DispatchLineWeightComboBox((ComboBoxHandleGo*)m_pCtrl);
+            else if (this is Autodesk.AutoCAD.Internal.QuickStartLink)
+                Module1.DisposeQuickStartLink((QuickStartLinkHandleIy*)m_pCtrl);
+            else
+                Module1.DestroyNativeWindow(m_pCtrl);
             Module1.delete(m_pCtrl);
             m_pCtrl = null;
         }

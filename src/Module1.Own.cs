@@ -33,6 +33,43 @@ internal partial class Module1
 	}
 
 	/// <summary>
+	/// Frees the GC handle that ComboBoxImpl_ctor put in the block; the caller destroys the combo.
+	/// </summary>
+	internal static unsafe void ComboBoxImpl_dtor(void* block)
+	{
+		GCHandle.FromIntPtr(new System.IntPtr(*(long*)block)).Free();
+		*(long*)block = 0L;
+	}
+
+	/// <summary>
+	/// The native combo's selection changed (CBN_SELCHANGE): raised on its managed picker.
+	/// </summary>
+	internal static unsafe void ComboBoxImpl_OnSelChange(void* block)
+	{
+		((Autodesk.AutoCAD.Internal.ComboBoxWrapper)GCHandle.FromIntPtr(new System.IntPtr(*(long*)block)).Target).RaiseEvent_SelectionChanged();
+	}
+
+	/// <summary>
+	/// The native owner-draw combo draws an item on hdc (WM_DRAWITEM); state holds the ODS_ bits,
+	/// which DrawItemState shares.
+	/// </summary>
+	internal static unsafe void OwnerDrawComboBoxImpl_DrawItem(ColorBlock* block, System.IntPtr hdc, int index, System.Drawing.Rectangle bounds, uint state)
+	{
+		Autodesk.AutoCAD.Internal.COwnerDrawComboBoxWrapper owner = GetOwnerDrawComboBoxWrapper((ObjectSetCell*)block);
+		using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHdc(hdc))
+			owner.RaiseEvent_DrawItem(graphics, owner.Font, bounds, index, (System.Windows.Forms.DrawItemState)state);
+	}
+
+	/// <summary>
+	/// The native owner-draw combo asks for an item's height (WM_MEASUREITEM).
+	/// </summary>
+	internal static unsafe void OwnerDrawComboBoxImpl_MeasureItem(ColorBlock* block, System.IntPtr hdc, int index, int itemHeight)
+	{
+		using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHdc(hdc))
+			GetOwnerDrawComboBoxWrapper((ObjectSetCell*)block).RaiseEvent_MeasureItem(graphics, index, itemHeight);
+	}
+
+	/// <summary>
 	/// 0x1000 is ODS_COMBOBOXEDIT: the item being drawn is the combo box's edit field.
 	/// </summary>
 	internal static bool IsInEdit(uint state)

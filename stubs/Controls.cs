@@ -14,6 +14,8 @@ namespace StandIn
         public static readonly Dictionary<IntPtr, int> ComboItemColors = new Dictionary<IntPtr, int>();
         /// <summary>The title buttons each group control has enabled, by cookie.</summary>
         public static readonly Dictionary<IntPtr, HashSet<uint>> EnabledTitleButtons = new Dictionary<IntPtr, HashSet<uint>>();
+        /// <summary>The callback of each group control's title buttons; a button's cookie is its position plus one.</summary>
+        public static readonly Dictionary<IntPtr, List<IntPtr>> TitleButtons = new Dictionary<IntPtr, List<IntPtr>>();
         public static readonly Dictionary<IntPtr, List<string>> ControlCalls = new Dictionary<IntPtr, List<string>>();
         /// <summary>The database and table each table style preview shows.</summary>
         public static readonly Dictionary<IntPtr, (IntPtr Database, IntPtr Table)> PreviewContents = new Dictionary<IntPtr, (IntPtr, IntPtr)>();
@@ -35,6 +37,34 @@ namespace StandIn
                 ControlCalls[key] = calls = new List<string>();
             calls.Add(call);
         }
+
+        private static void* Live(IntPtr control)
+            => NativeControls.Contains(control) ? (void*)control : throw new InvalidOperationException("no native control " + control);
+
+        /// <summary>The native combo box's selection changed (CBN_SELCHANGE).</summary>
+        public static void RaiseComboSelectionChanged(IntPtr nativeCombo) => Module1.ComboBoxImpl_OnSelChange(Live(nativeCombo));
+
+        /// <summary>The native owner-draw combo box draws an item on hdc (WM_DRAWITEM); state holds ODS_ bits.</summary>
+        public static void RaiseComboDrawItem(IntPtr nativeCombo, IntPtr hdc, int index, System.Drawing.Rectangle bounds, uint state)
+            => Module1.OwnerDrawComboBoxImpl_DrawItem((ColorBlock*)Live(nativeCombo), hdc, index, bounds, state);
+
+        /// <summary>The native owner-draw combo box measures an item (WM_MEASUREITEM).</summary>
+        public static void RaiseComboMeasureItem(IntPtr nativeCombo, IntPtr hdc, int index, int itemHeight)
+            => Module1.OwnerDrawComboBoxImpl_MeasureItem((ColorBlock*)Live(nativeCombo), hdc, index, itemHeight);
+
+        /// <summary>The user types text into a native search box.</summary>
+        public static void SetSearchBoxText(IntPtr searchBox, string text)
+        {
+            CAdUiSearchBox* box = (CAdUiSearchBox*)Live(searchBox);
+            Free(new IntPtr(box->text));
+            box->text = (char*)Alloc((ulong)(text.Length + 1) * sizeof(char));
+            for (int i = 0; i < text.Length; i++)
+                box->text[i] = text[i];
+        }
+
+        /// <summary>The user clicks a group control's title button, whose native button calls its callback.</summary>
+        public static void RaiseTitleButtonClick(IntPtr nativeControl, uint cookie)
+            => ((delegate* unmanaged[Cdecl]<NativeWindow*, void>)TitleButtons[nativeControl][(int)cookie - 1])(null);
 
         /// <summary>The native group control tells its managed control about an event (a GroupControlEventIndex).</summary>
         public static void RaiseGroupControlEvent(IntPtr nativeControl, int index)
@@ -68,6 +98,20 @@ internal static unsafe partial class NativeMethods
 
 	internal static void SetActive(CAdUiGroupCtrl* control, bool active) => control->active = active ? (byte)1 : (byte)0;
 
+	/// <summary>Adds a title button that calls callback when clicked, enabled; returns its cookie.</summary>
+	internal static uint AddTitleButton(Autodesk.AutoCAD.Internal.AcMgGroupControl* control, CBitmap* bitmap, string toolTip, void* callback)
+	{
+		StandIn.Host.Call(control, "AddTitleButton " + toolTip);
+		IntPtr key = new IntPtr(control);
+		if (!StandIn.Host.TitleButtons.TryGetValue(key, out List<IntPtr> callbacks))
+			StandIn.Host.TitleButtons[key] = callbacks = new List<IntPtr>();
+		if (!StandIn.Host.EnabledTitleButtons.TryGetValue(key, out HashSet<uint> enabled))
+			StandIn.Host.EnabledTitleButtons[key] = enabled = new HashSet<uint>();
+		callbacks.Add(new IntPtr(callback));
+		enabled.Add((uint)callbacks.Count);
+		return (uint)callbacks.Count;
+	}
+
 	/// <summary>Enables or disables the title button with the given cookie; false when there is none.</summary>
 	internal static bool EnableTitleButton(Autodesk.AutoCAD.Internal.AcMgGroupControl* control, uint* cookie, bool enable)
 	{
@@ -93,13 +137,30 @@ internal partial class Module1
 
 	internal static unsafe void DestroyComboBox(CAdUiComboBox* combo) => StandIn.Host.Destroyed(combo);
 
-	internal static unsafe void DestroyGroupControl(Autodesk.AutoCAD.Internal.AcMgGroupControl* control) => StandIn.Host.Destroyed(control);
+	internal static unsafe void DestroyGroupControl(Autodesk.AutoCAD.Internal.AcMgGroupControl* control)
+	{
+		StandIn.Host.Destroyed(control);
+		StandIn.Host.TitleButtons.Remove(new IntPtr(control));
+		StandIn.Host.EnabledTitleButtons.Remove(new IntPtr(control));
+	}
 
 	internal static unsafe void DestroyQuickStartLink(CAdUiQuickStartLink* link) => StandIn.Host.Destroyed(link);
 
-	internal static unsafe void DestroySearchBox(CAdUiSearchBox* searchBox) => StandIn.Host.Destroyed(searchBox);
+	internal static unsafe void DestroySearchBox(CAdUiSearchBox* searchBox)
+	{
+		StandIn.Host.Destroyed(searchBox);
+		StandIn.Host.Free(new IntPtr(searchBox->text));
+	}
 
 	internal static unsafe void DeleteNative(void* pointer) => delete(pointer);
+
+	/// <summary>The host's operator new and constructor of a native control class.</summary>
+	internal static unsafe T* NewNativeControl<T>() where T : unmanaged
+	{
+		T* control = (T*)@new((ulong)sizeof(T));
+		StandIn.Host.Created(control);
+		return control;
+	}
 
 	internal static unsafe void GetCurrentItemColor(CAcUiTrueColorComboBoxEx* combo, AcCmColor* color)
 	{

@@ -54,6 +54,16 @@ namespace Autodesk.AutoCAD.Internal
     }
 
     /// <summary>
+    /// Adds the button to the native control's title bar, which calls the button back through its
+    /// callback address and knows it by the returned cookie.
+    /// </summary>
+    public unsafe void AddHeaderButton(GroupControlHeaderButton button)
+    {
+      button.Cookie = NativeMethods.AddTitleButton(this.GetImpObj(), button.GetBitmap(), button.ToolTip, button.GetCallbackAddress());
+      button.Parent = this;
+    }
+
+    /// <summary>
     /// Destroys the native control and frees its handle and block, once; the cached values stay.
     /// </summary>
     private unsafe void ReleaseControl()

@@ -18,6 +18,11 @@ namespace Autodesk.AutoCAD.Internal
     private GroupControl m_pParent = null;
 
     /// <summary>
+    /// The invoker behind GetCallbackAddress routes the native button's call to ButtonCallback.
+    /// </summary>
+    public unsafe GroupControlHeaderButton() => this.m_invoker = new InvokeHandler(this.ButtonCallback);
+
+    /// <summary>
     /// Drops the handler, tooltip, bitmap and bitmap pointer. Dispose reaches only this, whatever
     /// the disposing flag.
     /// </summary>
@@ -40,9 +45,20 @@ namespace Autodesk.AutoCAD.Internal
       set => this.m_sToolTip = value;
     }
 
-    public bool Enabled
+    /// <summary>
+    /// Setting it also enables or disables the button on its group control's title bar.
+    /// </summary>
+    public unsafe bool Enabled
     {
       [return: MarshalAs(UnmanagedType.U1)] get => this.m_bEnabled;
+      [param: MarshalAs(UnmanagedType.U1)]
+      set
+      {
+        uint cookie = this.m_nCookie;
+        if (this.m_pParent != null)
+          this.m_pParent.EnableTitleButton(&cookie, value);
+        this.m_bEnabled = value;
+      }
     }
 
     public GroupControl Parent

@@ -736,6 +736,15 @@ namespace Autodesk.AutoCAD.Internal
     public sealed class PreviewControl : ControlWrapper
     {
         /// <summary>
+        /// Inside the host the native preview is created with the control.
+        /// </summary>
+        public unsafe PreviewControl()
+        {
+            if (this.InAcad == true)
+                this.m_pCtrl = (NativeWindow*)Module1.NewNativeControl<CPreviewStatic>();
+        }
+
+        /// <summary>
         /// Add an entity to preview view.
         /// </summary>
         public unsafe void ShowEntity(double fieldWidth, double fieldHeight, Entity entity, [MarshalAs(UnmanagedType.U1)] bool added)
@@ -873,6 +882,15 @@ namespace Autodesk.AutoCAD.Internal
     /// </summary>
     public sealed class TableStylePreview : ControlWrapper
     {
+        /// <summary>
+        /// Inside the host the native table style preview is created with the control.
+        /// </summary>
+        public unsafe TableStylePreview()
+        {
+            if (this.InAcad == true)
+                this.m_pCtrl = (NativeWindow*)Module1.NewNativeControl<CAcTableStylePreview>();
+        }
+
         /// <summary>
         /// Set the number of rows in the preview.
         /// </summary>
@@ -1045,6 +1063,15 @@ namespace Autodesk.AutoCAD.Internal
     /// </summary>
     public class QuickStartLink : ControlWrapper
     {
+        /// <summary>
+        /// Inside the host the native quick start link is created with the control.
+        /// </summary>
+        public unsafe QuickStartLink()
+        {
+            if (this.InAcad == true)
+                this.m_pCtrl = (NativeWindow*)Module1.NewNativeControl<CAdUiQuickStartLink>();
+        }
+
         /// <summary>
         /// Get unmanaged Impliment object.
         /// </summary>

@@ -43,6 +43,15 @@ namespace Autodesk.AutoCAD.Internal
     public partial class SearchBox
     {
         /// <summary>
+        /// Inside the host the native search box is created with the control.
+        /// </summary>
+        public unsafe SearchBox()
+        {
+            if (this.InAcad)
+                this.m_pCtrl = (SearchBoxHandleKc*)Module1.NewNativeControl<CAdUiSearchBox>();
+        }
+
+        /// <summary>
         /// True inside the host application, where the native search box exists; false in a
         /// designer.
         /// </summary>

@@ -9,13 +9,15 @@ namespace Autodesk.AutoCAD.Internal
 		protected bool InAcad => AcedLayerUtilities.adsw_acadMainWnd() != null;
 
 		/// <summary>
-		/// Destroys and frees the native combo box, once.
+		/// Frees the block's GC handle to this control, then destroys and frees the native combo
+		/// box, once.
 		/// </summary>
 		private void MC_RealDispose()
 		{
 			if (m_pCtrl != null)
 			{
-				Module1.DestroyNativeWindow(m_pCtrl);
+				Module1.ComboBoxImpl_dtor(m_pCtrl);
+				Module1.DispatchComboBox((ComboBoxHandleGp*)m_pCtrl);
 				Module1.delete(m_pCtrl);
 				m_pCtrl = null;
 			}
