@@ -349,6 +349,11 @@ internal partial class Module1
 		Autodesk.AutoCAD.Internal.Reactors.CuiEventManager.Instance().FireWorkspaceRestore(new string(pszName), new string(pszID));
 	}
 
+	internal static unsafe string acmgdFireWorkspaceRibbonSaveEvent(char* pszName, char* pszID)
+	{
+		return Autodesk.AutoCAD.Internal.Reactors.CuiEventManager.Instance().FireWorkspaceRibbonSave(new string(pszName), new string(pszID));
+	}
+
 	internal static unsafe void acmgdFireWorkspaceSavedRibbonEvent(char* pszName, char* pszID)
 	{
 		Autodesk.AutoCAD.Internal.Reactors.CuiEventManager.Instance().FireWorkspaceRibbonSaved(new string(pszName), new string(pszID));

@@ -98,6 +98,12 @@ namespace StandIn
             fixed (char* n = name, i = id) Module1.acmgdFireWorkspaceRestoreEvent(n, i);
         }
 
+        /// <summary>The host asks for the ribbon XML to save with the workspace.</summary>
+        public static string RaiseWorkspaceRibbonSave(string name, string id)
+        {
+            fixed (char* n = name, i = id) return Module1.acmgdFireWorkspaceRibbonSaveEvent(n, i);
+        }
+
         public static void RaiseWorkspaceRibbonSaved(string name, string id)
         {
             fixed (char* n = name, i = id) Module1.acmgdFireWorkspaceSavedRibbonEvent(n, i);

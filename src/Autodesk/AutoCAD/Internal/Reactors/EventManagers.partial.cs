@@ -109,7 +109,6 @@ namespace Autodesk.AutoCAD.Internal.Reactors
         {
             mpObjectReactor = CreateReactor(objectId, false);
             mpDictionaryReactor = CreateReactor(dictionaryId, true);
-            mbEnabled = true;
         }
 
         private unsafe AcMgdDictionaryReactor* CreateReactor(ObjectId id, bool isDictionary)
@@ -127,7 +126,6 @@ namespace Autodesk.AutoCAD.Internal.Reactors
             mpObjectReactor = null;
             ReactorImpl.Destroy(mpDictionaryReactor);
             mpDictionaryReactor = null;
-            mbEnabled = false;
         }
     }
 }
