@@ -131,14 +131,26 @@ namespace Autodesk.AutoCAD.Runtime
                 return null;
             for (string name = StandIn.Host.ClassOf(unmanagedPointer); name != null; name = StandIn.Host.ParentClassOf(name))
             {
-                foreach (Type type in typeof(RXObject).Assembly.GetTypes())
+                foreach (Type type in LoadableTypes)
                 {
-                    if (typeof(RXObject).IsAssignableFrom(type) && !type.IsAbstract
-                        && type.GetCustomAttribute<WrapperAttribute>(false)?.Name == name)
+                    // The name is checked first: testing the base class sets up the type, which
+                    // fails under Mono for a type with WPF fields.
+                    if (type?.GetCustomAttribute<WrapperAttribute>(false)?.Name == name
+                        && typeof(RXObject).IsAssignableFrom(type) && !type.IsAbstract)
                         return (RXObject)Create(type, unmanagedPointer, autoDelete);
                 }
             }
             throw new Exception(ErrorStatus.NotApplicable);
+        }
+
+        /// <summary>The library's types; under Mono those that need WPF do not load and are null.</summary>
+        private static Type[] LoadableTypes
+        {
+            get
+            {
+                try { return typeof(RXObject).Assembly.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { return e.Types; }
+            }
         }
     }
 }
