@@ -10,61 +10,37 @@ namespace Autodesk.AutoCAD.Internal.Reactors
         /// The native reactor is made the first time a handler is added.
         /// </summary>
         internal unsafe UcsEventHandler addHandler(UcsEventHandler internalhandler, UcsEventHandler handler)
-        {
-            if (m_pReactorImpl == null)
-                m_pReactorImpl = ReactorImpl.Create<AcEdUcsReactorImpl>(this);
-            return (UcsEventHandler)Delegate.Combine(internalhandler, handler);
-        }
+            => ReactorImpl.AddHandler(ref m_pReactorImpl, this, internalhandler, handler);
 
         internal UcsEventHandler removeHandler(UcsEventHandler internalhandler, UcsEventHandler handler)
-        {
-            return (UcsEventHandler)Delegate.Remove(internalhandler, handler);
-        }
+            => (UcsEventHandler)Delegate.Remove(internalhandler, handler);
     }
 
     public partial class ViewFinalChangeEventManager
     {
         internal unsafe ViewFinalChangeEventHandler addHandler(ViewFinalChangeEventHandler internalhandler, ViewFinalChangeEventHandler handler)
-        {
-            if (m_reactorImpl == null)
-                m_reactorImpl = ReactorImpl.Create<AcEdViewFinalChangeReactorImpl>(this);
-            return (ViewFinalChangeEventHandler)Delegate.Combine(internalhandler, handler);
-        }
+            => ReactorImpl.AddHandler(ref m_reactorImpl, this, internalhandler, handler);
 
         internal ViewFinalChangeEventHandler removeHandler(ViewFinalChangeEventHandler internalhandler, ViewFinalChangeEventHandler handler)
-        {
-            return (ViewFinalChangeEventHandler)Delegate.Remove(internalhandler, handler);
-        }
+            => (ViewFinalChangeEventHandler)Delegate.Remove(internalhandler, handler);
     }
 
     public partial class IPEEventManager
     {
         internal unsafe IPEEventHandler addHandler(IPEEventHandler internalhandler, IPEEventHandler handler)
-        {
-            if (m_reactorImpl == null)
-                m_reactorImpl = ReactorImpl.Create<AcEdIPEReactorImpl>(this);
-            return (IPEEventHandler)Delegate.Combine(internalhandler, handler);
-        }
+            => ReactorImpl.AddHandler(ref m_reactorImpl, this, internalhandler, handler);
 
         internal IPEEventHandler removeHandler(IPEEventHandler internalhandler, IPEEventHandler handler)
-        {
-            return (IPEEventHandler)Delegate.Remove(internalhandler, handler);
-        }
+            => (IPEEventHandler)Delegate.Remove(internalhandler, handler);
     }
 
     public partial class OPMObjectFilterEventManager
     {
         internal unsafe OPMObjectFilterEventHandler addHandler(OPMObjectFilterEventHandler internalhandler, OPMObjectFilterEventHandler handler)
-        {
-            if (m_reactorImpl == null)
-                m_reactorImpl = ReactorImpl.Create<AcEdOPMObjectFilterReactorImpl>(this);
-            return (OPMObjectFilterEventHandler)Delegate.Combine(internalhandler, handler);
-        }
+            => ReactorImpl.AddHandler(ref m_reactorImpl, this, internalhandler, handler);
 
         internal OPMObjectFilterEventHandler removeHandler(OPMObjectFilterEventHandler internalhandler, OPMObjectFilterEventHandler handler)
-        {
-            return (OPMObjectFilterEventHandler)Delegate.Remove(internalhandler, handler);
-        }
+            => (OPMObjectFilterEventHandler)Delegate.Remove(internalhandler, handler);
 
         internal void FireOPMObjectFilterChanged(Guid entityClsid, string entityName)
         {

@@ -36,6 +36,16 @@ internal static unsafe class ReactorImpl
 		}
 	}
 
+	/// <summary>
+	/// Makes the manager's reactor the first time a handler is added, then adds the handler.
+	/// </summary>
+	internal static D AddHandler<T, D>(ref T* reactor, object manager, D internalhandler, D handler) where T : unmanaged where D : Delegate
+	{
+		if (reactor == null)
+			reactor = Create<T>(manager);
+		return (D)Delegate.Combine(internalhandler, handler);
+	}
+
 	internal static object Manager(void* reactor)
 	{
 		return GCHandle.FromIntPtr(new IntPtr(*(long*)reactor)).Target;
