@@ -55,14 +55,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsNull => m_id == IntPtr.Zero;
         public static ObjectId Null => default;
 
-        /// <summary>Opens the object the id names, or throws when it is not in the database.</summary>
-        public DBObject Open(OpenMode mode)
-        {
-            IntPtr native = StandIn.Host.OpenObject(this, mode);
-            if (native == IntPtr.Zero)
-                throw new Runtime.Exception(ErrorStatus.NullObjectId);
-            return (DBObject)RXObject.Create(native, false);
-        }
+        /// <summary>Opens the object the id names; null when it is not in the database.</summary>
+        public DBObject Open(OpenMode mode) => (DBObject)RXObject.Create(StandIn.Host.OpenObject(this, mode), false);
 
         public bool Equals(ObjectId other) => m_id == other.m_id;
         public override bool Equals(object obj) => obj is ObjectId other && Equals(other);

@@ -34,7 +34,10 @@ internal static unsafe partial class AcPropertyInspectorManaged
 		category->collectable.children = null;
 	}
 
-	/// <summary>Copies the source's fields, except those in inequalityFlags (1 name, 2 weight, 4 state).</summary>
+	/// <summary>
+	/// Copies the source's fields, except those in inequalityFlags (1 name, 2 weight, 4 state); a
+	/// literal union adds the source's properties that the category does not hold yet.
+	/// </summary>
 	internal static void CCategoryCollectable_Sync(CCategoryCollectable* category, CCategoryCollectable* source, uint inequalityFlags, bool literalUnion)
 	{
 		Sync(&category->collectable, &source->collectable, inequalityFlags);
@@ -42,8 +45,19 @@ internal static unsafe partial class AcPropertyInspectorManaged
 		{
 			if (category->collectable.children == null)
 				category->collectable.children = NewVector();
-			CCollectionVector_Add(category->collectable.children, source->collectable.children);
+			CCollectionVector* children = category->collectable.children;
+			for (int i = 0; i < source->collectable.children->count; i++)
+				if (!Contains(children, source->collectable.children->items[i]))
+					CCollectionVector_Add(children, source->collectable.children->items[i]);
 		}
+	}
+
+	private static bool Contains(CCollectionVector* vector, CCollectableObject* item)
+	{
+		for (int i = 0; i < vector->count; i++)
+			if (vector->items[i] == item)
+				return true;
+		return false;
 	}
 
 	internal static void CPropertyCollectable_Sync(CPropertyCollectable* property, CPropertyCollectable* source, uint inequalityFlags)
@@ -207,4 +221,32 @@ internal static unsafe partial class AcPropertyInspectorManaged
 			if (vector->items[i]->dynamic != 0)
 				CCollectionVector_RemoveAt(vector, i);
 	}
+}
+
+namespace StandIn
+{
+    public static unsafe partial class Host
+    {
+        /// <summary>
+        /// Makes a native collectable of the kind (0 plain, 1 category, 2 property), its name kept
+        /// in the same block; dynamic marks one added through the inspector API.
+        /// </summary>
+        public static IntPtr NewCollectable(int kind, string name, int weight, int categoryId, bool dynamic = false)
+        {
+            CCollectableObject* item = (CCollectableObject*)Alloc((ulong)(sizeof(CCollectableObject) + (name.Length + 1) * sizeof(char)));
+            item->kind = kind;
+            item->weight = weight;
+            item->categoryId = categoryId;
+            item->dynamic = dynamic ? (byte)1 : (byte)0;
+            item->name = (char*)(item + 1);
+            for (int i = 0; i < name.Length; i++)
+                item->name[i] = name[i];
+            return new IntPtr(item);
+        }
+
+        public static IntPtr NewCollectionVector() => new IntPtr(AcPropertyInspectorManaged.NewVector());
+
+        /// <summary>The vector of properties a category holds; zero when it holds none.</summary>
+        public static IntPtr PropertiesOf(IntPtr category) => new IntPtr(((CCollectableObject*)category)->children);
+    }
 }

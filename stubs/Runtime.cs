@@ -131,14 +131,28 @@ namespace Autodesk.AutoCAD.Runtime
                 return null;
             for (string name = StandIn.Host.ClassOf(unmanagedPointer); name != null; name = StandIn.Host.ParentClassOf(name))
             {
-                foreach (Type type in typeof(RXObject).Assembly.GetTypes())
+                foreach (Type type in LoadableTypes())
                 {
-                    if (typeof(RXObject).IsAssignableFrom(type) && !type.IsAbstract
-                        && type.GetCustomAttribute<WrapperAttribute>(false)?.Name == name)
+                    // The name is matched first: the WPF-using types cannot be laid out under Mono.
+                    if (type != null && type.GetCustomAttribute<WrapperAttribute>(false)?.Name == name
+                        && typeof(RXObject).IsAssignableFrom(type) && !type.IsAbstract)
                         return (RXObject)Create(type, unmanagedPointer, autoDelete);
                 }
             }
             throw new Exception(ErrorStatus.NotApplicable);
+        }
+
+        /// <summary>This library's types; those that need WPF do not load under Mono and are left out.</summary>
+        private static Type[] LoadableTypes()
+        {
+            try
+            {
+                return typeof(RXObject).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types;
+            }
         }
     }
 }
