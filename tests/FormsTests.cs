@@ -13,11 +13,13 @@ namespace AcMgdInternal.Tests
     public class FormsTests : IDisposable
     {
         private const int WM_KEYDOWN = 0x100, WM_LBUTTONDOWN = 0x201, WM_LBUTTONUP = 0x202;
-        private readonly Form m_form = new Form { Width = 400, Height = 300 };
+        private readonly Form m_form = new Form { StartPosition = FormStartPosition.Manual, Location = Point.Empty, Width = 400, Height = 300 };
 
         public FormsTests()
         {
             Host.Start();
+            // The real pointer is kept off the form, so that its motion cannot reach the list.
+            Cursor.Position = new Point(m_form.Right + 100, m_form.Bottom + 100);
         }
 
         public void Dispose() => m_form.Dispose();
