@@ -43,7 +43,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         private readonly long m_value;
         public Handle(long value) { m_value = value; }
         public long Value => m_value;
-        public override string ToString() => m_value.ToString("X");
     }
 
     /// <summary>An object's id: the address of its entry in the host's database.</summary>
@@ -63,15 +62,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override int GetHashCode() => m_id.GetHashCode();
         public static bool operator ==(ObjectId a, ObjectId b) => a.Equals(b);
         public static bool operator !=(ObjectId a, ObjectId b) => !a.Equals(b);
-        public override string ToString() => "(" + m_id.ToInt64() + ")";
     }
 
     [Wrapper("AcDbObject")]
     public class DBObject : RXObject
     {
         protected internal DBObject(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) { }
-
-        public ObjectId ObjectId => StandIn.Host.IdOf(UnmanagedObject);
 
         /// <summary>The object's COM automation object, made once per object by the host.</summary>
         public object AcadObject => StandIn.Host.AutomationObjectOf(UnmanagedObject);

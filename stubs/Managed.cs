@@ -18,16 +18,7 @@ namespace Autodesk.AutoCAD.Colors
     {
         public unsafe Color() : base(new IntPtr(Module1.@new((ulong)sizeof(AcCmColor))), true) { }
 
-        internal Color(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete) { }
-
         public unsafe System.Drawing.Color ColorValue => System.Drawing.Color.FromArgb(((AcCmColor*)UnmanagedObject)->rgb);
-
-        public static unsafe Color FromRgb(byte red, byte green, byte blue)
-        {
-            Color color = new Color();
-            ((AcCmColor*)color.UnmanagedObject)->rgb = unchecked((int)0xFF000000) | red << 16 | green << 8 | blue;
-            return color;
-        }
     }
 }
 

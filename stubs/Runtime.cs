@@ -78,16 +78,6 @@ namespace Autodesk.AutoCAD.Runtime
 
         public IntPtr UnmanagedObject => m_imp;
 
-        public bool AutoDelete => m_autoDelete;
-
-        public bool IsDisposed => m_imp == IntPtr.Zero;
-
-        protected internal void SetUnmanagedObject(IntPtr unmanagedPointer, bool autoDelete)
-        {
-            m_imp = unmanagedPointer;
-            m_autoDelete = autoDelete;
-        }
-
         protected virtual unsafe void DeleteUnmanagedObject()
         {
             Module1.delete(m_imp.ToPointer());
