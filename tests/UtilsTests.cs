@@ -26,6 +26,9 @@ namespace AcMgdInternal.Tests
             Utils.SetHideWarningDialogs(7u, false);
             Assert.False(Utils.GetHideWarningDialogs(7u));
 
+            Utils.EnableToolPaletteDragDrop(false);
+            Assert.False(Host.FloatingWindowsEnabled);
+            Assert.False(Host.CustomizableMode);
             Utils.EnableToolPaletteDragDrop(true);
             Assert.True(Host.FloatingWindowsEnabled);
             Assert.True(Host.CustomizableMode);
