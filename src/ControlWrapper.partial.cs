@@ -3,7 +3,7 @@ public partial class ControlWrapper
     /// <summary>
     /// True inside the host application, where the native control is built; false in a designer.
     /// </summary>
-    protected unsafe bool InAcad => AcedLayerUtilities.adsw_acadMainWnd() != null;
+    protected bool InAcad => Module1.InAcad();
 
     /// <summary>
     /// Destroys and frees the native control, once, through the destructor of its kind; the

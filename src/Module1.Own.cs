@@ -37,8 +37,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ComboBoxImpl_dtor(void* block)
 	{
-		GCHandle.FromIntPtr(new System.IntPtr(*(long*)block)).Free();
-		*(long*)block = 0L;
+		FreeGcHandleCz((ExtentsCell*)block);
 	}
 
 	/// <summary>
@@ -67,6 +66,15 @@ internal partial class Module1
 	{
 		using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHdc(hdc))
 			GetOwnerDrawComboBoxWrapper((ObjectSetCell*)block).RaiseEvent_MeasureItem(graphics, index, itemHeight);
+	}
+
+	/// <summary>
+	/// True inside the host application, where its main window exists; false in a designer, where
+	/// the controls stay plain placeholders.
+	/// </summary>
+	internal static unsafe bool InAcad()
+	{
+		return AcedLayerUtilities.adsw_acadMainWnd() != null;
 	}
 
 	/// <summary>

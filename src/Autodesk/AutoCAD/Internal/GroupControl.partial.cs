@@ -26,7 +26,7 @@ namespace Autodesk.AutoCAD.Internal
     /// </summary>
     public unsafe GroupControl()
     {
-      if (AcedLayerUtilities.adsw_acadMainWnd() != null)
+      if (Module1.InAcad())
       {
         AcMgGroupControl* control = (AcMgGroupControl*) Module1.@new((ulong) sizeof(AcMgGroupControl));
         control->owner = GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToInt64();

@@ -55,7 +55,7 @@ namespace Autodesk.AutoCAD.Internal
         /// True inside the host application, where the native search box exists; false in a
         /// designer.
         /// </summary>
-        protected unsafe bool InAcad => AcedLayerUtilities.adsw_acadMainWnd() != null;
+        protected bool InAcad => Module1.InAcad();
 
         /// <summary>
         /// Releases the native search box, once.

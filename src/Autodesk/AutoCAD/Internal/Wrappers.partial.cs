@@ -6,7 +6,7 @@ namespace Autodesk.AutoCAD.Internal
 		/// True inside the host application, where the native combo box is built; false in a
 		/// designer.
 		/// </summary>
-		protected bool InAcad => AcedLayerUtilities.adsw_acadMainWnd() != null;
+		protected bool InAcad => Module1.InAcad();
 
 		/// <summary>
 		/// Frees the block's GC handle to this control, then destroys and frees the native combo
