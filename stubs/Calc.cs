@@ -2,7 +2,6 @@
 // global variables, contexts and results live in the host's heap. The engine calls back through
 // the services that the library handed to it and to its contexts.
 using System;
-using System.Runtime.InteropServices;
 using Autodesk.AutoCAD.AcCalc;
 
 namespace StandIn
@@ -91,15 +90,6 @@ namespace StandIn
             CalcResult result = CalcDialogCreator.GetCreatorFunc()?.Invoke(statusRegion, currentValue, applyable);
             services->setHostState(false);
             return result == null ? IntPtr.Zero : result.UnmanagedObject;
-        }
-
-        /// <summary>A copy of text in the host's heap.</summary>
-        internal static char* NewString(string text)
-        {
-            char* copy = (char*)Alloc((ulong)((text.Length + 1) * sizeof(char)));
-            for (int i = 0; i < text.Length; i++)
-                copy[i] = text[i];
-            return copy;
         }
 
         /// <summary>A calculator context with the given angle units (a native angle_units value).</summary>

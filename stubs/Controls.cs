@@ -57,9 +57,7 @@ namespace StandIn
         {
             CAdUiSearchBox* box = (CAdUiSearchBox*)Live(searchBox);
             Free(new IntPtr(box->text));
-            box->text = (char*)Alloc((ulong)(text.Length + 1) * sizeof(char));
-            for (int i = 0; i < text.Length; i++)
-                box->text[i] = text[i];
+            box->text = NewString(text);
         }
 
         /// <summary>The user clicks a group control's title button, whose native button calls its callback.</summary>

@@ -48,6 +48,15 @@ namespace StandIn
             Marshal.FreeHGlobal(block);
         }
 
+        /// <summary>A copy of text in the host's heap.</summary>
+        internal static char* NewString(string text)
+        {
+            char* copy = (char*)Alloc((ulong)((text.Length + 1) * sizeof(char)));
+            for (int i = 0; i < text.Length; i++)
+                copy[i] = text[i];
+            return copy;
+        }
+
         /// <summary>Makes a native object of the named class, size bytes long.</summary>
         public static IntPtr NewObject(string nativeClass, int size)
         {

@@ -3,7 +3,6 @@
 // layers and table cell styles kept as plain host state.
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace StandIn
@@ -143,7 +142,7 @@ internal static unsafe class AcedTableUtilities
 		styles = styles ?? new string[0];
 		char** array = (char**)Module1.@new((ulong)(styles.Length * sizeof(char*)));
 		for (int i = 0; i < styles.Length; i++)
-			array[i] = (char*)Marshal.StringToHGlobalUni(styles[i]);
+			array[i] = StandIn.Host.NewString(styles[i]);
 		*names = array;
 		StandIn.Host.StringArrays[new IntPtr(array)] = styles.Length;
 		return styles.Length;
@@ -158,7 +157,7 @@ internal static unsafe class AcRxObject
 		if (StandIn.Host.StringArrays.TryGetValue(block, out int count))
 		{
 			for (int i = 0; i < count; i++)
-				Marshal.FreeHGlobal(new IntPtr(((char**)block)[i]));
+				Module1.delete(((char**)block)[i]);
 			StandIn.Host.StringArrays.Remove(block);
 		}
 		Module1.delete(block.ToPointer());
