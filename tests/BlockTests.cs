@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using AcMgdInternal;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -114,12 +115,12 @@ namespace AcMgdInternal.Tests
             foreach (BlockParameterPropertyDescriptor descriptor in descriptors)
                 names.Add(descriptor.PropertyName);
             Assert.Equal(new[] { "Distance", "Angle" }, names);
-            var copy = new BlockParameterPropertyDescriptor[2];
-            descriptors.CopyTo(copy, 0);
-            var objects = new object[2];
-            ((ICollection)descriptors).CopyTo(objects, 0);
-            Assert.Equal("Angle", copy[1].PropertyName);
-            Assert.Equal("Angle", ((BlockParameterPropertyDescriptor)objects[1]).PropertyName);
+            var copy = new BlockParameterPropertyDescriptor[4];
+            descriptors.CopyTo(copy, 1);
+            var objects = new object[3];
+            ((ICollection)descriptors).CopyTo(objects, 1);
+            Assert.Equal(new[] { null, "Distance", "Angle", null }, copy.Select(d => d?.PropertyName));
+            Assert.Equal("Angle", ((BlockParameterPropertyDescriptor)objects[2]).PropertyName);
         }
 
         [Fact]

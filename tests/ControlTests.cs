@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Internal;
@@ -98,6 +99,26 @@ namespace AcMgdInternal.Tests
         }
 
         [Fact]
+        public void PreviewsPaintTheirOwnAreaBlack()
+        {
+            foreach (Control preview in new Control[] { new PreviewControl(), new TableStylePreview() })
+                using (Bitmap bitmap = new Bitmap(100, 80))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    preview.Bounds = new Rectangle(60, 40, 100, 80);
+                    typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(preview, new object[] { new PaintEventArgs(graphics, preview.ClientRectangle) });
+                    preview.Dispose();
+                    int black = 0;
+                    for (int x = 0; x < 100; x++)
+                        for (int y = 0; y < 80; y++)
+                            if (bitmap.GetPixel(x, y).ToArgb() == Color.Black.ToArgb())
+                                black++;
+                    Assert.Equal(8000, black);
+                }
+        }
+
+        [Fact]
         public void OutsideTheHostControlsStayPlaceholders()
         {
             Host.Stop();
@@ -185,6 +206,8 @@ namespace AcMgdInternal.Tests
             button.Enabled = true;
             Host.RaiseTitleButtonClick(native, 1);
             Assert.Equal(2, clicks);
+            group.AddHeaderButton(new GroupControlHeaderButton { ToolTip = "Lock", Enabled = false });
+            Assert.Equal(new uint[] { 1 }, Host.EnabledTitleButtons[native]);
             group.Dispose();
         }
     }

@@ -64,13 +64,13 @@ namespace AcMgdInternal.Tests
             Send(header, WM_LBUTTONUP, IntPtr.Zero, (IntPtr)(5 << 16 | x));
         }
 
-        /// <summary>Columns: check boxes (0..40), Name (40..140, cells editable), Value (140..220).</summary>
+        /// <summary>Columns: check boxes (0..40), Name (40..140, cells editable), Value (140..220, right-aligned).</summary>
         private ExListView ShowList()
         {
             var list = new ExListView { Dock = DockStyle.Fill, View = View.Details, CheckBoxes = true };
             list.Columns.Add("", 40, HorizontalAlignment.Left);
             list.Columns.Add(new ExColumnHeader { Text = "Name", Width = 100, AllowCellEdit = true });
-            list.Columns.Add(new ExColumnHeader { Text = "Value", Width = 80 });
+            list.Columns.Add(new ExColumnHeader { Text = "Value", Width = 80, TextAlign = HorizontalAlignment.Right });
             list.Items.Add(new ListViewItem(new[] { "", "b", "2" }) { Checked = true });
             list.Items.Add(new ListViewItem(new[] { "", "c", "1" }));
             list.Items.Add(new ListViewItem(new[] { "", "a", "3" }) { Checked = true });
@@ -103,6 +103,7 @@ namespace AcMgdInternal.Tests
             Assert.Equal(new[] { "Value", "", "Name" }, list.GetColumnHeadersInDisplayOrder().Select(c => c.Text));
             ClickHeader(list, 50);
             Assert.Equal(2, list.SortColumn);
+            Assert.Equal(HorizontalAlignment.Right, list.Columns[2].TextAlign);
 
             list.EditColumnLabel(1);
             TextBox box = EditBox(list);
@@ -129,6 +130,9 @@ namespace AcMgdInternal.Tests
             Assert.Equal(SortOrder.None, list.Sorting);
             ClickHeader(list, 50);
             Assert.Equal(-1, list.SortColumn);
+            list.Items.Add(new ListViewItem(new[] { "", "d", "4" }));
+            list.Sort();
+            Assert.Equal("b,a,c,d", Cells(list, 1));
         }
 
         [Fact]

@@ -66,6 +66,39 @@ namespace AcMgdInternal.Tests
         }
 
         [Fact]
+        public void NotificationsOfEventsWithoutASubscriberAreDropped()
+        {
+            ViewFinalChangeEventManager views = ViewFinalChangeEventManager.Instance();
+            UcsEventManager ucs = UcsEventManager.instance();
+            IPEEventManager ipe = IPEEventManager.Instance();
+            List<string> seen = new List<string>();
+            ViewFinalChangeEventHandler changed = (s, e) => seen.Add("changed");
+            UcsEventHandler willChange = (s, e) => seen.Add("ucs");
+            IPEEventHandler end = (s, e) => seen.Add("ended");
+            views.SendViewportChanged += changed;
+            views.SendViewportChanged -= changed;
+            ucs.UcsWillChange += willChange;
+            ipe.IPEEnded += end;
+            try
+            {
+                Host.RaiseViewFinalChange();
+                Host.RaiseViewportCycled();
+                Host.RaiseViewportChanged(1, 2);
+                Host.RaiseUcsChanged();
+                Host.RaiseUcsDynamicOriginUpdate();
+                Host.RaiseIPEWillStart();
+                ipe.IPEEnded -= end;
+                Host.RaiseIPEEnded(0, IntPtr.Zero);
+            }
+            finally
+            {
+                ucs.UcsWillChange -= willChange;
+                ipe.IPEEnded -= end;
+            }
+            Assert.Empty(seen);
+        }
+
+        [Fact]
         public void VisualStyleAndItsDictionaryChangesReachTheirSubscribers()
         {
             VisualStyleEventManager styles = VisualStyleEventManager.Instance();

@@ -1,12 +1,14 @@
 using System;
+using System.Globalization;
 using System.Reflection;
+using System.Threading;
 using Autodesk.AutoCAD.Internal;
 using StandIn;
 using Xunit;
 
 namespace AcMgdInternal.Tests
 {
-    /// <summary>Its resources (UtilityTests.resx) stand for a caller's.</summary>
+    /// <summary>Its resources (UtilityTests.resx, German in UtilityTests.de.resx) stand for a caller's.</summary>
     public class UtilityTests
     {
         public UtilityTests()
@@ -20,10 +22,12 @@ namespace AcMgdInternal.Tests
             FieldInfo cache = typeof(ResourceUtil).GetField("cultureInfo_", BindingFlags.NonPublic | BindingFlags.Static);
             cache.SetValue(null, null);
             Host.ProductLcid = 1031;
+            CultureInfo ui = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
             try
             {
-                Assert.Equal("Length: 1.234,50 m", ResourceUtil.FormatByLocale(typeof(UtilityTests), "Length", 1234.5));
-                Assert.Equal("Length: {0:N2} m", ResourceUtil.GetString(typeof(UtilityTests), "Length"));
+                Assert.Equal("Länge: 1.234,50 m", ResourceUtil.FormatByLocale(typeof(UtilityTests), "Length", 1234.5));
+                Assert.Equal("Länge: {0:N2} m", ResourceUtil.GetString(typeof(UtilityTests), "Length"));
                 Host.ProductLcid = 1033;
                 Assert.Equal("1,5", ResourceUtil.FormatByLocale("{0}", 1.5));
                 Assert.Equal("1.5", ResourceUtil.FormatInvariant("{0}", 1.5));
@@ -32,6 +36,7 @@ namespace AcMgdInternal.Tests
             {
                 cache.SetValue(null, null);
                 Host.ProductLcid = 1033;
+                Thread.CurrentThread.CurrentUICulture = ui;
             }
         }
 

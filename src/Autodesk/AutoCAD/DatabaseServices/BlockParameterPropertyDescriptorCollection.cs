@@ -17,20 +17,19 @@ public partial class BlockParameterPropertyDescriptorCollection : global::Autode
 	}
 
 	/// <summary>
-	/// The second argument is used as the starting offset in the target array, but the loop runs
-	/// over array.Length, not over Count, so every slot of the array must fit and each index must
-	/// be valid for this collection.
+	/// The second argument is used as the starting offset in the target array; Count items are
+	/// copied, so the array must hold Count slots from that offset.
 	/// </summary>
 	public virtual void ICollectionCopyTo(global::System.Array array, int size)
 	{
 		int i = 0;
-		if (i < array.Length)
+		if (i < Count)
 		{
 			do
 			{
 				array.SetValue(this[i], i + size);
 			}
-			while (++i < array.Length);
+			while (++i < Count);
 		}
 	}
 
@@ -61,19 +60,18 @@ public partial class BlockParameterPropertyDescriptorCollection : global::Autode
 	}
 
 	/// <summary>
-	/// The loop runs over array.Length, so every index 0 through array.Length-1 must be valid for
-	/// the collection and i+size must stay within the array.
+	/// The loop runs over Count, so i+size must stay within the array for every item.
 	/// </summary>
 	public virtual void CopyTo(global::Autodesk.AutoCAD.DatabaseServices.BlockParameterPropertyDescriptor[] array, int size)
 	{
 		int i = 0;
-		if (i < array.Length)
+		if (i < Count)
 		{
 			do
 			{
 				array[i + size] = this[i];
 			}
-			while (++i < array.Length);
+			while (++i < Count);
 		}
 	}
 }

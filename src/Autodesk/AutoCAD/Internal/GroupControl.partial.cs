@@ -55,12 +55,15 @@ namespace Autodesk.AutoCAD.Internal
 
     /// <summary>
     /// Adds the button to the native control's title bar, which calls the button back through its
-    /// callback address and knows it by the returned cookie.
+    /// callback address and knows it by the returned cookie. A button disabled before it is added
+    /// is added disabled.
     /// </summary>
     public unsafe void AddHeaderButton(GroupControlHeaderButton button)
     {
       button.Cookie = NativeMethods.AddTitleButton(this.GetImpObj(), button.GetBitmap(), button.ToolTip, button.GetCallbackAddress());
       button.Parent = this;
+      if (!button.Enabled)
+        button.Enabled = false;
     }
 
     /// <summary>

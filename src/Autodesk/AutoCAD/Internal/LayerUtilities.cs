@@ -861,10 +861,7 @@ namespace Autodesk.AutoCAD.Internal
             try
             {
                 System.Drawing.Point location = this.Location;
-                // Location is in parent coordinates but is used here as the graphics origin, so
-                // the fill is offset from the control's own client area whenever Location is not
-                // (0, 0).
-                e.Graphics.FillRectangle(blackBrush, this.Location.X, this.Location.Y, this.Width, this.Height);
+                e.Graphics.FillRectangle(blackBrush, 0, 0, this.Width, this.Height);
             }
             finally
             {
@@ -1012,7 +1009,7 @@ namespace Autodesk.AutoCAD.Internal
             try
             {
                 System.Drawing.Point location = this.Location;
-                e.Graphics.FillRectangle(blackBrush, this.Location.X, this.Location.Y, this.Width, this.Height);
+                e.Graphics.FillRectangle(blackBrush, 0, 0, this.Width, this.Height);
             }
             finally
             {

@@ -42,9 +42,8 @@ namespace Autodesk.AutoCAD.Internal {
 			string sourceString;
 			CultureInfo culture = GetCultureInfo();
 			ResourceManager resMgr = new ResourceManager( type );
-			// The format string is read in the current UI culture, while formatting follows the
-			// product culture.
-			sourceString = resMgr.GetString(formatId);
+			// The format string is read, and formatted, in the product culture.
+			sourceString = resMgr.GetString(formatId, culture);
 			return string.Format(culture, sourceString, paramlist);
 		}
 

@@ -94,15 +94,12 @@ namespace Autodesk.AutoCAD.Internal
                 m_reactorImpl = null;
             }
 
-            /// <summary>
-            /// No null check here, unlike the other managers, so this throws NullReferenceException
-            /// when nobody has subscribed.
-            /// </summary>
             internal void FireSendViewFinalChange()
             {
                 // A UsedX of -1 marks a final view change rather than a viewport position.
                 ViewChangeEventArgs e = new ViewChangeEventArgs(-1, 0);
-                m_SendViewFinalChangeEvent(this, e);
+                if (m_SendViewFinalChangeEvent != null)
+                    m_SendViewFinalChangeEvent(this, e);
             }
 
             /// <summary>
@@ -111,14 +108,16 @@ namespace Autodesk.AutoCAD.Internal
             internal void FireSendViewportChanged(int x, int y)
             {
                 ViewChangeEventArgs e = new ViewChangeEventArgs(x, y);
-                m_SendViewportChangedEvent(this, e);
+                if (m_SendViewportChangedEvent != null)
+                    m_SendViewportChangedEvent(this, e);
             }
 
             internal void FireSendViewportCycled()
             {
                 // A UsedX of -2 marks a viewport cycle.
                 ViewChangeEventArgs e = new ViewChangeEventArgs(-2, 0);
-                m_SendViewportCycledEvent(this, e);
+                if (m_SendViewportCycledEvent != null)
+                    m_SendViewportCycledEvent(this, e);
             }
 
             /// <summary>

@@ -492,12 +492,14 @@ namespace Autodesk.AutoCAD.Internal.Forms
                 m_sortOnColumnClick = value;
                 // Turning column sorting off clears the arrow image and sets Sorting to None while
                 // m_sortColumn still points at the old column. Only then is the column reset, so
-                // the image is cleared on the right header.
+                // the image is cleared on the right header, and the list's own comparer dropped.
                 if (!m_sortOnColumnClick)
                 {
                     SetColumnSortImage(m_sortColumn, SortOrder.None);
                     Sorting = SortOrder.None;
                     m_sortColumn = -1;
+                    if (ListViewItemSorter is ListItemComparer)
+                        ListViewItemSorter = null;
                 }
                 return;
             }
@@ -718,9 +720,11 @@ namespace Autodesk.AutoCAD.Internal.Forms
 
             LVCOLUMN lvd = new LVCOLUMN();
             lvd.mask = LVCF_FMT | LVCF_IMAGE;
-            // The format bits put the image to the right of the header text. An iImage of -1 with
-            // SortOrder.None removes the arrow.
+            // The format bits put the image to the right of the header text and keep the column's
+            // justification. An iImage of -1 with SortOrder.None removes the arrow.
             lvd.fmt = LVCFMT_IMAGE | LVCFMT_BITMAP_ON_RIGHT;
+            if (columnIndex >= 0 && columnIndex < base.Columns.Count)
+                lvd.fmt |= (int)base.Columns[columnIndex].TextAlign & LVCFMT_JUSTIFYMASK;
             switch ( order )
             {
 	            case SortOrder.None :

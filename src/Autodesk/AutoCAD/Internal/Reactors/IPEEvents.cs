@@ -93,7 +93,8 @@ namespace Autodesk.AutoCAD.Internal.Reactors
             IPEEventArgs         exitArgs;
             exitArgs = new IPEEventArgs(
                     IPEEventArgs.IPEExitStatus.Quit, null);
-            m_IPEWillStartEvent(this,exitArgs);
+            if (m_IPEWillStartEvent != null)
+                m_IPEWillStartEvent(this,exitArgs);
         }
 
         internal void FireIPEEnded(IPEEventArgs.IPEExitStatus exitStatus, Entity ent)
@@ -101,7 +102,8 @@ namespace Autodesk.AutoCAD.Internal.Reactors
             IPEEventArgs        exitArgs;
             // Status and entity are passed through unchanged from the caller.
             exitArgs = new IPEEventArgs(exitStatus, ent);
-            m_IPEEndedEvent(this, exitArgs);
+            if (m_IPEEndedEvent != null)
+                m_IPEEndedEvent(this, exitArgs);
         }
 
         /// <summary>

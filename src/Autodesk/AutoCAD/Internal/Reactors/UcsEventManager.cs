@@ -114,14 +114,16 @@ namespace Autodesk.AutoCAD.Internal.Reactors
             // Built with the parameterless constructor, so Matrix3dValue is the default Matrix3d,
             // not the UCS matrix.
             UcsEventArgs value = new UcsEventArgs();
-            m_ucsChangedEvent(this, value);
+            if (m_ucsChangedEvent != null)
+                m_ucsChangedEvent(this, value);
         }
 
         internal void triggerUcsChangeWasDynamicOriginUpdate()
         {
             // Same as UcsChanged: the args carry no matrix.
             UcsEventArgs value = new UcsEventArgs();
-            m_ucsDynamicOriginEvent(this, value);
+            if (m_ucsDynamicOriginEvent != null)
+                m_ucsDynamicOriginEvent(this, value);
         }
         
         // Private members
