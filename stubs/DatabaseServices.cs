@@ -1,4 +1,4 @@
-// Stand-in for the host application's managed database API (Autodesk.AutoCAD.DatabaseServices):
+// Stand-in for the host application's managed database API (its DatabaseServices namespace):
 // only the members this library calls. Objects live in the stand-in host's database (Host.cs).
 using System;
 using Autodesk.AutoCAD.Runtime;

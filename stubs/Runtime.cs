@@ -1,4 +1,4 @@
-// Stand-in for the host application's managed runtime API (Autodesk.AutoCAD.Runtime): only the
+// Stand-in for the host application's managed runtime API (its Runtime namespace): only the
 // members this library calls, working on the stand-in host's native memory (see Host.cs).
 using System;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Stand-in for the host's UI library (the top-level Autodesk.Windows namespace): the tooltip
+// Stand-in for the host's UI library (its top-level Windows namespace): the tooltip
 // service, the WPF content loader and the ribbon collection that HelpProvider and RibbonData use.
 using System;
 using System.Collections.Generic;
