@@ -60,12 +60,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The native owner-draw combo asks for an item's height (WM_MEASUREITEM).
+	/// The native owner-draw combo asks for an item's height (WM_MEASUREITEM) and gets it back.
 	/// </summary>
-	internal static unsafe void OwnerDrawComboBoxImpl_MeasureItem(ColorBlock* block, System.IntPtr hdc, int index, int itemHeight)
+	internal static unsafe int OwnerDrawComboBoxImpl_MeasureItem(ColorBlock* block, System.IntPtr hdc, int index, int itemHeight)
 	{
 		using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHdc(hdc))
-			GetOwnerDrawComboBoxWrapper((ObjectSetCell*)block).RaiseEvent_MeasureItem(graphics, index, itemHeight);
+			return GetOwnerDrawComboBoxWrapper((ObjectSetCell*)block).RaiseEvent_MeasureItem(graphics, index, itemHeight);
 	}
 
 	/// <summary>

@@ -48,8 +48,8 @@ namespace StandIn
         public static void RaiseComboDrawItem(IntPtr nativeCombo, IntPtr hdc, int index, System.Drawing.Rectangle bounds, uint state)
             => Module1.OwnerDrawComboBoxImpl_DrawItem((ColorBlock*)Live(nativeCombo), hdc, index, bounds, state);
 
-        /// <summary>The native owner-draw combo box measures an item (WM_MEASUREITEM).</summary>
-        public static void RaiseComboMeasureItem(IntPtr nativeCombo, IntPtr hdc, int index, int itemHeight)
+        /// <summary>The native owner-draw combo box measures an item (WM_MEASUREITEM) and takes the height it gets back.</summary>
+        public static int RaiseComboMeasureItem(IntPtr nativeCombo, IntPtr hdc, int index, int itemHeight)
             => Module1.OwnerDrawComboBoxImpl_MeasureItem((ColorBlock*)Live(nativeCombo), hdc, index, itemHeight);
 
         /// <summary>The user types text into a native search box.</summary>

@@ -5,8 +5,12 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.Geometry
 {
+    /// <summary>A transform, held as its sixteen elements row by row.</summary>
     public struct Matrix3d
     {
+        private readonly double[] m_elements;
+
+        public Matrix3d(double[] data) { m_elements = data; }
     }
 }
 

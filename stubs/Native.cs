@@ -53,14 +53,14 @@ internal unsafe struct AcArray
     public int logicalLength;
 }
 
-/// <summary>One 88-byte block-parameter property record: strings at 0, 16 and 39, values at 56.</summary>
+/// <summary>One 88-byte block-parameter property record: strings at 0, 16 and 40, values at 56.</summary>
 [StructLayout(LayoutKind.Explicit, Size = 88)]
 internal unsafe struct AcDbBlkParamPropertyDescriptor
 {
     internal enum UnitsType { NoUnits = 0, Angular = 1, Distance = 2, Area = 3 }
     [FieldOffset(0)] public char* propertyName;
     [FieldOffset(16)] public char* connectionName;
-    [FieldOffset(39)] public char* description;
+    [FieldOffset(40)] public char* description;
     [FieldOffset(56)] public AcArray valueSet;
 }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 
 namespace StandIn
 {
@@ -33,14 +34,17 @@ namespace StandIn
         private static IntPtr[] ReactorsOf<T>() where T : unmanaged
             => Reactors.TryGetValue(typeof(T), out List<IntPtr> list) ? list.ToArray() : new IntPtr[0];
 
+        /// <summary>The current UCS, which the host hands its UCS reactors when it changes.</summary>
+        public static Matrix3d Ucs;
+
         public static void RaiseUcsChanged()
         {
-            foreach (IntPtr r in ReactorsOf<AcEdUcsReactorImpl>()) ((AcEdUcsReactorImpl*)r)->ucsChanged();
+            foreach (IntPtr r in ReactorsOf<AcEdUcsReactorImpl>()) ((AcEdUcsReactorImpl*)r)->ucsChanged(Ucs);
         }
 
         public static void RaiseUcsDynamicOriginUpdate()
         {
-            foreach (IntPtr r in ReactorsOf<AcEdUcsReactorImpl>()) ((AcEdUcsReactorImpl*)r)->ucsChangeWasDynamicOriginUpdate();
+            foreach (IntPtr r in ReactorsOf<AcEdUcsReactorImpl>()) ((AcEdUcsReactorImpl*)r)->ucsChangeWasDynamicOriginUpdate(Ucs);
         }
 
         public static void RaiseViewFinalChange()

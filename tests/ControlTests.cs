@@ -44,13 +44,13 @@ namespace AcMgdInternal.Tests
             OwnerDrawComboBox owner = Create(() => new OwnerDrawComboBox(), out IntPtr ownerCombo);
             form.Controls.Add(owner);
             var seen = new List<string>();
-            owner.MeasureItem += (s, e) => seen.Add("measure " + e.Index + " " + e.ItemHeight);
+            owner.MeasureItem += (s, e) => { seen.Add("measure " + e.Index + " " + e.ItemHeight); e.ItemHeight = 21; };
             owner.DrawItem += (s, e) => seen.Add("draw " + e.Index + " " + e.Bounds.Width + " " + owner.IsInEdit(e.State));
             using (Bitmap bitmap = new Bitmap(40, 20))
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 IntPtr hdc = graphics.GetHdc();
-                Host.RaiseComboMeasureItem(ownerCombo, hdc, 2, 17);
+                Assert.Equal(21, Host.RaiseComboMeasureItem(ownerCombo, hdc, 2, 17));
                 Host.RaiseComboDrawItem(ownerCombo, hdc, 3, new Rectangle(0, 0, 40, 20), 0x1000);
                 Host.RaiseComboDrawItem(ownerCombo, hdc, 4, new Rectangle(0, 0, 30, 20), 0x1);
                 graphics.ReleaseHdc(hdc);

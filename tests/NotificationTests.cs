@@ -131,8 +131,9 @@ namespace AcMgdInternal.Tests
         {
             DrawingCompare compare = new DrawingCompare();
             ObjectDiffEventArgs args = null;
-            compare.ObjectDiffEvent += (s, e) => args = e;
             ulong handle = 0x1234_5678_9ABCul;
+            compare.OnDiffDetected(1, &handle, 0);
+            compare.ObjectDiffEvent += (s, e) => args = e;
             compare.OnDiffDetected(2, &handle, 3);
 
             Assert.Equal(2, args.DrawingId);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Internal.Reactors;
 using StandIn;
 using Xunit;
@@ -15,12 +16,13 @@ namespace AcMgdInternal.Tests
         }
 
         [Fact]
-        public void UcsChangesReachTheSubscribersOfTheirOwnEvent()
+        public void UcsChangesReachTheSubscribersOfTheirOwnEventWithTheUcs()
         {
             UcsEventManager ucs = UcsEventManager.instance();
             List<string> seen = new List<string>();
-            UcsEventHandler changed = (s, e) => seen.Add("changed");
-            UcsEventHandler origin = (s, e) => seen.Add("origin");
+            Host.Ucs = new Matrix3d(new double[] { 0, -1, 0, 5, 1, 0, 0, 7, 0, 0, 1, 0, 0, 0, 0, 1 });
+            UcsEventHandler changed = (s, e) => { if (e.Matrix3dValue.Equals(Host.Ucs)) seen.Add("changed"); };
+            UcsEventHandler origin = (s, e) => { if (e.Matrix3dValue.Equals(Host.Ucs)) seen.Add("origin"); };
             ucs.UcsChanged += changed;
             ucs.DynamicOriginUpdate += origin;
             Host.RaiseUcsChanged();

@@ -54,7 +54,8 @@ namespace Autodesk.AutoCAD.AcCalc {
 
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      // Hashed per coordinate, so 0.0 and -0.0, which Equals takes as equal, hash alike.
+      return m_X.GetHashCode() ^ m_Y.GetHashCode() ^ m_Z.GetHashCode();
     }
   }
 

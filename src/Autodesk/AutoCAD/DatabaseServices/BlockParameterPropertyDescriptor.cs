@@ -15,7 +15,7 @@ public class BlockParameterPropertyDescriptor
 
 	public unsafe string ConnectionName => new string(global::Module1.GetStringBuffer(m_index * 88L + *(long*)m_col.GetImpObj() + 16));
 
-	public unsafe string PropertyDescription => new string(global::Module1.GetStringBuffer(m_index * 88L + *(long*)m_col.GetImpObj() + 39));
+	public unsafe string PropertyDescription => new string(global::Module1.GetStringBuffer(m_index * 88L + *(long*)m_col.GetImpObj() + 40));
 
 	public unsafe global::System.Array ValueSetValues => global::Module1.EvalVariantArrayToObjectArray(m_index * 88L + *(long*)m_col.GetImpObj() + 56);
 

@@ -63,7 +63,7 @@ public class LookupColumnDescriptorCollection : DisposableWrapper,
   {
     get
     {
-      return null;
+      return this;
     }
   }
 

@@ -72,7 +72,8 @@ namespace Autodesk.AutoCAD.Internal
             ObjectDiffEventArgs value = new ObjectDiffEventArgs(
             drawingId,
             handle, changeType);
-            m_ObjectDiffEvent(this, value);
+            if (m_ObjectDiffEvent != null)
+                m_ObjectDiffEvent(this, value);
         }
 
         /// <summary>

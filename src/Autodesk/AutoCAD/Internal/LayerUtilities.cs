@@ -1116,7 +1116,7 @@ namespace Autodesk.AutoCAD.Internal
             if (msg.Msg == 0x14)
             {
                 IntPtr dc = msg.WParam;
-                // This Graphics is never disposed. Only the brush is released.
+                // Both the Graphics and the brush are released once the background is painted.
                 System.Drawing.Graphics graphicsObject = Graphics.FromHdc(dc);
                 
                 // Setup the brush used to paint background
@@ -1129,6 +1129,7 @@ namespace Autodesk.AutoCAD.Internal
                 {
                     if (backgroundBrush != null)
                         ((IDisposable)backgroundBrush).Dispose();
+                    graphicsObject.Dispose();
                 }
                 // Indicates we processed the WM_ERASEBKGND and so the
                 // control should not paint any background

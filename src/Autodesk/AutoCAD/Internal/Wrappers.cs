@@ -94,11 +94,13 @@ namespace Autodesk.AutoCAD.Internal
 
 		/// <summary>
 		/// Called from the native side to raise MeasureItem; subscribers may change the item height
-		/// on the args they receive.
+		/// on the args they receive, and the height they leave is returned to the native side.
 		/// </summary>
-		internal void RaiseEvent_MeasureItem(Graphics graphics, int index, int itemHeight)
+		internal int RaiseEvent_MeasureItem(Graphics graphics, int index, int itemHeight)
 		{
-			this.raise_MeasureItem(this, new MeasureItemEventArgs(graphics, index, itemHeight));
+			MeasureItemEventArgs e = new MeasureItemEventArgs(graphics, index, itemHeight);
+			this.raise_MeasureItem(this, e);
+			return e.ItemHeight;
 		}
 
 		internal void RaiseEvent_DrawItem(Graphics graphics, Font font, Rectangle rect, int index, DrawItemState state)

@@ -170,9 +170,9 @@ namespace Autodesk.AutoCAD.Internal {
                 // The first 64-bit field holds a native pointer, so this layout assumes a 64-bit
                 // process.
                 System.IntPtr unmanagedAgg_ = new System.IntPtr((*((long*) (unmanagedThis_))));
-                // Wraps the stored pointer with autoDelete true, so each read returns a new
-                // managed wrapper that owns that pointer.
-                return ((Autodesk.AutoCAD.DatabaseServices.Dimension) (Autodesk.AutoCAD.Runtime.RXObject.Create(unmanagedAgg_, true)));
+                // Each read returns a new managed wrapper that does not own the stored pointer, so
+                // disposing it frees nothing.
+                return ((Autodesk.AutoCAD.DatabaseServices.Dimension) (Autodesk.AutoCAD.Runtime.RXObject.Create(unmanagedAgg_, false)));
             }
             set {
                 IPEDimState* unmanagedThis_ = this.GetImpObj();

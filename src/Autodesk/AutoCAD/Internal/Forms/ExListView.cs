@@ -50,7 +50,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
         protected const int    CDDS_ITEM          = 65536;
         protected const int    CDDS_SUBITEM       = 131072;
         protected const int    CDDS_ITEMPREPAINT  = 65537;
-        protected const int    CDDS_SUBITEMPREPAINT  = 131073;
+        protected const int    CDDS_SUBITEMPREPAINT  = 196609;
         protected const int    CDRF_NOTIFYITEMDRAW = 32;
         protected const int    CDRF_DODEFAULT      = 0;
         protected const int    CDRF_NOTIFYSUBITEMDRAW = 32;
@@ -271,7 +271,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
         protected static Point GetMessagePos()
         {
             uint xy = api_GetMessagePos();
-            return new Point(LOWORD(xy), HIWORD(xy));
+            return new Point((short)LOWORD(xy), (short)HIWORD(xy));
         }
         protected static int LOWORD(uint val) { return ((int)val) & 0xFFFF; }
         protected static int HIWORD(uint val) { return (int)(val >> 16); }
@@ -390,6 +390,11 @@ namespace Autodesk.AutoCAD.Internal.Forms
                 {
                     m_textbox.Dispose(); 
                     m_textbox = null;
+                }
+                if ( m_imageList != null )
+                {
+                    m_imageList.Dispose();
+                    m_imageList = null;
                 }
             }
             base.Dispose(disposing);
@@ -1066,8 +1071,9 @@ namespace Autodesk.AutoCAD.Internal.Forms
                                 newState = (bNewState)?CheckState.Checked:
                                                        CheckState.Unchecked;
 
-                                oldState = (bOldState)?CheckState.Checked:
-                                                       CheckState.Unchecked;
+                                // The check has landed, so before it the item held the other state.
+                                oldState = (bOldState)?CheckState.Unchecked:
+                                                       CheckState.Checked;
 
                                 ItemCheckEventArgs crgs = new ItemCheckEventArgs(itemNo,
 			                                                              newState,
@@ -1169,8 +1175,9 @@ namespace Autodesk.AutoCAD.Internal.Forms
                             int colIndex = (int)o;
                             Rectangle rect;
                             GetColumnHeaderRect(colIndex,out rect);
-                            Graphics g = Graphics.FromHdc(m.WParam);
-                            g.FillRectangle( new SolidBrush(Color.Purple), rect );
+                            using (Graphics g = Graphics.FromHdc(m.WParam))
+                            using (SolidBrush brush = new SolidBrush(Color.Purple))
+                                g.FillRectangle( brush, rect );
                        }
                     }
                     break;

@@ -99,6 +99,7 @@ namespace Autodesk.AutoCAD.Internal.Forms {
 			if (mControlHelpMap.ContainsKey(sender)) {
 				DebugUtil.Assert(HelpTopic.Length != 0);
 				InvokeHelp();
+				hlpevent.Handled = true;
 			}
 		}
 
@@ -232,7 +233,7 @@ namespace Autodesk.AutoCAD.Internal.Forms {
 				mWthTextBlock.Text = FilterPrefix(e.Content.ToString());
 				mWthStackPanel.Children[0] = mWthTextBlock;
 				mWthTextBlock.Visibility = Visibility.Visible;
-				mWthSeparator.Visibility = Visibility.Hidden;
+				mWthSeparator.Visibility = Visibility.Visible;
 			}
 
 			// The combined panel takes the place of the caller's tooltip content.

@@ -13,6 +13,8 @@ namespace Autodesk.AutoCAD.Internal.Forms {
 			format.Trimming			= StringTrimming.EllipsisCharacter;
 			Brush brush				= new SolidBrush(ForeColor);
 			e.Graphics.DrawString(Text, Font, brush, ClientRectangle, format);
+			brush.Dispose();
+			format.Dispose();
 		}
 	}
 }

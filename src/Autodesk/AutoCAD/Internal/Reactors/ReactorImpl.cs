@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Internal.Reactors;
 
 /// <summary>
@@ -56,14 +57,14 @@ internal unsafe struct AcEdUcsReactorImpl
 {
 	public long manager;
 
-	public void ucsChanged()
+	public void ucsChanged(Matrix3d ucs)
 	{
-		fixed (AcEdUcsReactorImpl* self = &this) ((UcsEventManager)ReactorImpl.Manager(self)).triggerUcsChanged();
+		fixed (AcEdUcsReactorImpl* self = &this) ((UcsEventManager)ReactorImpl.Manager(self)).triggerUcsChanged(ucs);
 	}
 
-	public void ucsChangeWasDynamicOriginUpdate()
+	public void ucsChangeWasDynamicOriginUpdate(Matrix3d ucs)
 	{
-		fixed (AcEdUcsReactorImpl* self = &this) ((UcsEventManager)ReactorImpl.Manager(self)).triggerUcsChangeWasDynamicOriginUpdate();
+		fixed (AcEdUcsReactorImpl* self = &this) ((UcsEventManager)ReactorImpl.Manager(self)).triggerUcsChangeWasDynamicOriginUpdate(ucs);
 	}
 }
 

@@ -109,19 +109,16 @@ namespace Autodesk.AutoCAD.Internal.Reactors
             }
         }
 
-        internal void triggerUcsChanged()
+        internal void triggerUcsChanged(Matrix3d ucs)
         {
-            // Built with the parameterless constructor, so Matrix3dValue is the default Matrix3d,
-            // not the UCS matrix.
-            UcsEventArgs value = new UcsEventArgs();
+            UcsEventArgs value = new UcsEventArgs(ucs);
             if (m_ucsChangedEvent != null)
                 m_ucsChangedEvent(this, value);
         }
 
-        internal void triggerUcsChangeWasDynamicOriginUpdate()
+        internal void triggerUcsChangeWasDynamicOriginUpdate(Matrix3d ucs)
         {
-            // Same as UcsChanged: the args carry no matrix.
-            UcsEventArgs value = new UcsEventArgs();
+            UcsEventArgs value = new UcsEventArgs(ucs);
             if (m_ucsDynamicOriginEvent != null)
                 m_ucsDynamicOriginEvent(this, value);
         }
