@@ -10,7 +10,7 @@ public partial class ControlWrapper : Control
     /// Native control behind this wrapper. It stays null outside the host, and derived pickers set
     /// it.
     /// </summary>
-    unsafe private protected NativeWindow *m_pCtrl;
+    unsafe private protected CWnd *m_pCtrl;
 
     unsafe private protected ControlWrapper()
     {

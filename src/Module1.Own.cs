@@ -13,7 +13,7 @@ internal partial class Module1
 	internal static unsafe T* ComboBoxImpl_ctor<T>(T* block, object owner) where T : unmanaged
 	{
 		*(long*)block = GCHandle.ToIntPtr(GCHandle.Alloc(owner)).ToInt64();
-		CreateNativeComboBox((NativeWindow*)block);
+		CreateNativeComboBox((CWnd*)block);
 		return block;
 	}
 

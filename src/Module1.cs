@@ -14,7 +14,7 @@ internal partial class Module1
 		*(long*)holder = 0L;
 	}
 
-	internal static unsafe void ReleaseNativeHandleL(NativePointerL* holder)
+	internal static unsafe void ReleaseNativeHandleL(AcDbVoidPtrArray* holder)
 	{
 		// A zero slot means nothing was acquired, so release is skipped and repeated calls are
 		// harmless.
@@ -313,19 +313,19 @@ internal partial class Module1
 		Autodesk.AutoCAD.Internal.Reactors.ApplicationEventManager.Instance().FireApplicationMainWindowSized();
 	}
 
-	internal static unsafe void DispatchTrueColorComboBox(ComboBoxHandleGm* comboBox)
+	internal static unsafe void DispatchTrueColorComboBox(CAcUiTrueColorComboBoxEx* comboBox)
 	{
-		DestroyTrueColorComboBox((CAcUiTrueColorComboBoxEx*)comboBox);
+		DestroyTrueColorComboBox(comboBox);
 	}
 
-	internal static unsafe void DispatchLineWeightComboBox(ComboBoxHandleGo* comboBox)
+	internal static unsafe void DispatchLineWeightComboBox(CAcUiLineWeightComboBox* comboBox)
 	{
-		DestroyLineWeightComboBox((CAcUiLineWeightComboBox*)comboBox);
+		DestroyLineWeightComboBox(comboBox);
 	}
 
-	internal static unsafe void DispatchComboBox(ComboBoxHandleGp* comboBox)
+	internal static unsafe void DispatchComboBox(CAdUiComboBox* comboBox)
 	{
-		DestroyComboBox((CAdUiComboBox*)comboBox);
+		DestroyComboBox(comboBox);
 	}
 
 	internal static unsafe Autodesk.AutoCAD.Internal.COwnerDrawComboBoxWrapper GetOwnerDrawComboBoxWrapper(ObjectSetCell* holder)
@@ -364,9 +364,9 @@ internal partial class Module1
 		Autodesk.AutoCAD.Internal.Reactors.CuiEventManager.Instance().FireLoadRibbon(new string(pszName), new string(pszID));
 	}
 
-	internal static unsafe void DispatchAcMgGroupControl(GroupControlHandleHi* control)
+	internal static unsafe void DispatchAcMgGroupControl(Autodesk.AutoCAD.Internal.AcMgGroupControl* control)
 	{
-		DestroyGroupControl((Autodesk.AutoCAD.Internal.AcMgGroupControl*)control);
+		DestroyGroupControl(control);
 	}
 
 	internal unsafe static void RegisterExitCallback()
@@ -374,14 +374,14 @@ internal partial class Module1
 		_atexit_m((delegate*<void>)(&ModuleExitHandler));
 	}
 
-	internal static unsafe void DisposeMapPtrToPtr(MapPointerHandleHx* map)
+	internal static unsafe void DisposeMapPtrToPtr(CMapPtrToPtr* map)
 	{
-		DestroyMapPtrToPtr((CMapPtrToPtr*)map);
+		DestroyMapPtrToPtr(map);
 	}
 
-	internal static unsafe void SetMapPtrToPtrValue(MapPointerHandleHx* map, AcRxClass* key, tagVARIANT* newValue)
+	internal static unsafe void SetMapPtrToPtrValue(CMapPtrToPtr* map, AcRxClass* key, tagVARIANT* newValue)
 	{
-		*(long*)GetMapPtrToPtrSlot((CMapPtrToPtr*)map, key) = (long)newValue;
+		*(long*)GetMapPtrToPtrSlot(map, key) = (long)newValue;
 	}
 
 	internal static unsafe void ClearOleSafeArray(COleSafeArray* safeArray)
@@ -394,9 +394,9 @@ internal partial class Module1
 		VariantClear((tagVARIANT*)variant);
 	}
 
-	internal static unsafe void DisposeQuickStartLink(QuickStartLinkHandleIy* link)
+	internal static unsafe void DisposeQuickStartLink(CAdUiQuickStartLink* link)
 	{
-		DestroyQuickStartLink((CAdUiQuickStartLink*)link);
+		DestroyQuickStartLink(link);
 	}
 
 	internal static unsafe CRuntimeClass* GetQuickStartRuntimeClass()
@@ -414,14 +414,14 @@ internal partial class Module1
 		delete(_Ptr);
 	}
 
-	internal static unsafe void DisposeCPtrArray(PointerArrayHandleJr* array)
+	internal static unsafe void DisposeCPtrArray(CPtrArray* array)
 	{
-		DestroyPtrArray((CPtrArray*)array);
+		DestroyPtrArray(array);
 	}
 
 	internal static unsafe void DisposeUiString(CAcUiString* uiString)
 	{
-		DestroyUiStringHandle((UiStringHandleAj*)uiString);
+		DestroyUiString(uiString);
 	}
 
 	internal static unsafe void DisposeStdJs(StdContainerJs* container)
@@ -542,13 +542,13 @@ internal partial class Module1
 
 	internal static unsafe void DisposeHwndControlHostWnd(Autodesk.AutoCAD.Windows.HwndControlHostWnd* window)
 	{
-		DestroyNativeWindow((NativeWindow*)window);
+		DestroyNativeWindow((CWnd*)window);
 	}
 
 	/// <summary>
 	/// The pointer slot is always cleared first; a non-zero second argument then raises E_POINTER.
 	/// </summary>
-	internal static unsafe DocumentCookie* ClearComPointer(DocumentCookie* pointer, int @null)
+	internal static unsafe IXMLDOMNodePtr* ClearComPointer(IXMLDOMNodePtr* pointer, int @null)
 	{
 		*(long*)pointer = 0L;
 		if (@null != 0)
@@ -558,7 +558,7 @@ internal partial class Module1
 		return pointer;
 	}
 
-	internal static unsafe MSXML.IXMLDOMNode* GetComNodePointer(DocumentCookie* pointer)
+	internal static unsafe MSXML.IXMLDOMNode* GetComNodePointer(IXMLDOMNodePtr* pointer)
 	{
 		if (*(long*)pointer == 0L)
 		{
@@ -567,7 +567,7 @@ internal partial class Module1
 		return (MSXML.IXMLDOMNode*)(*(long*)pointer);
 	}
 
-	internal static unsafe bool IsNullComPointer(DocumentCookie* pointer, int @null)
+	internal static unsafe bool IsNullComPointer(IXMLDOMNodePtr* pointer, int @null)
 	{
 		if (@null != 0)
 		{
@@ -576,7 +576,7 @@ internal partial class Module1
 		return *(long*)pointer == 0L;
 	}
 
-	internal static unsafe MSXML.IXMLDOMNodeList* GetComNodeListPointer(ViewportTicket* pointer)
+	internal static unsafe MSXML.IXMLDOMNodeList* GetComNodeListPointer(IXMLDOMNodeListPtr* pointer)
 	{
 		if (*(long*)pointer == 0L)
 		{
@@ -585,7 +585,7 @@ internal partial class Module1
 		return (MSXML.IXMLDOMNodeList*)(*(long*)pointer);
 	}
 
-	internal static unsafe bool HasComNodeList(ViewportTicket* pointer, int @null)
+	internal static unsafe bool HasComNodeList(IXMLDOMNodeListPtr* pointer, int @null)
 	{
 		if (@null != 0)
 		{
@@ -594,7 +594,7 @@ internal partial class Module1
 		return *(long*)pointer != 0L;
 	}
 
-	internal static unsafe MSXML.IXMLDOMDocument2* GetComDocumentPointer(SessionToken* pointer)
+	internal static unsafe MSXML.IXMLDOMDocument2* GetComDocumentPointer(IXMLDOMDocument2Ptr* pointer)
 	{
 		if (*(long*)pointer == 0L)
 		{
@@ -613,7 +613,7 @@ internal partial class Module1
 		delete(_Ptr);
 	}
 
-	internal static unsafe DocumentCookie* QueryComInterface(DocumentCookie* pointer, IUnknown* p)
+	internal static unsafe IXMLDOMNodePtr* QueryComInterface(IXMLDOMNodePtr* pointer, IUnknown* p)
 	{
 		int hr = QueryInterfaceInto(pointer, p);
 		// E_NOINTERFACE is not treated as an error, so the caller must check the pointer for null
@@ -631,9 +631,9 @@ internal partial class Module1
 		Autodesk.AutoCAD.Internal.Reactors.TableSubSelectFilter.Instance().FireCellSelected(objId, selected, reposition);
 	}
 
-	internal static unsafe void DisposeSearchBox(SearchBoxHandleKc* searchBox)
+	internal static unsafe void DisposeSearchBox(CAdUiSearchBox* searchBox)
 	{
-		DestroySearchBox((CAdUiSearchBox*)searchBox);
+		DestroySearchBox(searchBox);
 	}
 
 	internal static void acmgdFireIPEUpdateUIEvent(bool bForceUpdate)

@@ -37,7 +37,7 @@ namespace StandIn
         /// </summary>
         public static IntPtr NewPropertyDescriptors(params (string Name, string Connection, string Description, object[] Values)[] records)
         {
-            NativeObjectK* array = NewObject<NativeObjectK>("AcDbBlkParamPropDescArray");
+            AcDbBlkParamPropDescArray* array = NewObject<AcDbBlkParamPropDescArray>("AcDbBlkParamPropDescArray");
             AcDbBlkParamPropertyDescriptor* items = (AcDbBlkParamPropertyDescriptor*)Alloc((ulong)(records.Length * sizeof(AcDbBlkParamPropertyDescriptor)));
             for (int i = 0; i < records.Length; i++)
             {

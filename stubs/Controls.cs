@@ -62,7 +62,7 @@ namespace StandIn
 
         /// <summary>The user clicks a group control's title button, whose native button calls its callback.</summary>
         public static void RaiseTitleButtonClick(IntPtr nativeControl, uint cookie)
-            => ((delegate* unmanaged[Cdecl]<NativeWindow*, void>)TitleButtons[nativeControl][(int)cookie - 1])(null);
+            => ((delegate* unmanaged[Cdecl]<CWnd*, void>)TitleButtons[nativeControl][(int)cookie - 1])(null);
 
         /// <summary>The native group control tells its managed control about an event (a GroupControlEventIndex).</summary>
         public static void RaiseGroupControlEvent(IntPtr nativeControl, int index)
@@ -125,9 +125,9 @@ internal static unsafe partial class NativeMethods
 
 internal partial class Module1
 {
-	internal static unsafe void CreateNativeComboBox(NativeWindow* combo) => StandIn.Host.Created(combo);
+	internal static unsafe void CreateNativeComboBox(CWnd* combo) => StandIn.Host.Created(combo);
 
-	internal static unsafe void DestroyNativeWindow(NativeWindow* window) => StandIn.Host.Destroyed(window);
+	internal static unsafe void DestroyNativeWindow(CWnd* window) => StandIn.Host.Destroyed(window);
 
 	internal static unsafe void DestroyTrueColorComboBox(CAcUiTrueColorComboBoxEx* combo) => StandIn.Host.Destroyed(combo);
 

@@ -138,7 +138,7 @@ internal partial class Module1
 	}
 
 	/// <summary>QueryInterface through the IUnknown p into the pointer slot (E_NOINTERFACE leaves it zero).</summary>
-	internal static unsafe int QueryInterfaceInto(DocumentCookie* pointer, IUnknown* p)
+	internal static unsafe int QueryInterfaceInto(IXMLDOMNodePtr* pointer, IUnknown* p)
 	{
 		*(long*)pointer = (long)p;
 		return p == null ? -2147467262 : 0;
@@ -182,11 +182,11 @@ internal partial class Module1
 		array->items = 0;
 	}
 
-	internal static unsafe void DestroyUiStringHandle(UiStringHandleAj* handle)
+	internal static unsafe void DestroyUiString(CAcUiString* uiString)
 	{
-		if (handle->slot != 0)
-			delete((void*)handle->slot);
-		handle->slot = 0;
+		if (uiString->buffer != 0)
+			delete((void*)uiString->buffer);
+		uiString->buffer = 0;
 	}
 
 	internal static unsafe void DestroyStdContainerIz(StdContainerIz* container) => FreeFirst(&container->first);

@@ -121,7 +121,7 @@ internal partial class Module1
 
 	internal static unsafe CView* acedGetAcadDwgView() => (CView*)StandIn.Host.DrawingView;
 
-	internal static unsafe void SetWindowFocus(NativeWindow* window) => StandIn.Host.FocusedWindow = new IntPtr(window);
+	internal static unsafe void SetWindowFocus(CWnd* window) => StandIn.Host.FocusedWindow = new IntPtr(window);
 
 	internal static bool acedViewHasChanged() => StandIn.Host.ViewChanged;
 
@@ -213,12 +213,12 @@ internal partial class Module1
 
 	internal static void RibbonSetState(int state) => StandIn.Host.RibbonOn = state != 0;
 
-	internal static unsafe void acedSetQuickViewWindowHandle(NativeWindowHandle* hWnd) => StandIn.Host.QuickViewWindow = new IntPtr(hWnd);
+	internal static unsafe void acedSetQuickViewWindowHandle(HWND__* hWnd) => StandIn.Host.QuickViewWindow = new IntPtr(hWnd);
 
-	internal static unsafe NativeWindowHandle* GetParent(NativeWindowHandle* hWnd)
-		=> StandIn.Host.WindowParents.TryGetValue(new IntPtr(hWnd), out IntPtr parent) ? (NativeWindowHandle*)parent : null;
+	internal static unsafe HWND__* GetParent(HWND__* hWnd)
+		=> StandIn.Host.WindowParents.TryGetValue(new IntPtr(hWnd), out IntPtr parent) ? (HWND__*)parent : null;
 
-	internal static unsafe int PostMessageW(NativeWindowHandle* hWnd, uint msg, void* wParam, long lParam)
+	internal static unsafe int PostMessageW(HWND__* hWnd, uint msg, void* wParam, long lParam)
 	{
 		StandIn.Host.Messages.Add((new IntPtr(hWnd), msg, (long)wParam, lParam));
 		return 1;

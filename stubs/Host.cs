@@ -158,7 +158,7 @@ namespace StandIn
         {
             if (MainWindow != IntPtr.Zero)
                 return;
-            MainWindow = NewObject("CMainFrame", sizeof(NativeWindow));
+            MainWindow = NewObject("CMainFrame", sizeof(CWnd));
             DrawingView = NewObject("CView", sizeof(CView));
             ResourceModule = NewObject("HINSTANCE", sizeof(HINSTANCE__));
             SystemVariables["TOOLTIPS"] = 1;

@@ -59,13 +59,13 @@ internal static unsafe class AcedLayerUtilities
 
 	internal static void acedSetUseCurrentFilterFlag(bool value) => StandIn.Host.UseCurrentLayerFilter = value;
 
-	internal static NativeWindowHandle* adsw_acadMainWnd() => (NativeWindowHandle*)StandIn.Host.MainWindow;
+	internal static HWND__* adsw_acadMainWnd() => (HWND__*)StandIn.Host.MainWindow;
 
-	internal static void acedLayerStateManagerDialog(NativeWindowHandle* owner) => ShowDialog("LayerStateManager", owner);
+	internal static void acedLayerStateManagerDialog(HWND__* owner) => ShowDialog("LayerStateManager", owner);
 
-	internal static void acedLayerStateSaveDialog(NativeWindowHandle* owner) => ShowDialog("LayerStateSave", owner);
+	internal static void acedLayerStateSaveDialog(HWND__* owner) => ShowDialog("LayerStateSave", owner);
 
-	private static void ShowDialog(string name, NativeWindowHandle* owner)
+	private static void ShowDialog(string name, HWND__* owner)
 	{
 		StandIn.Host.Dialogs.Add(name);
 		StandIn.Host.DialogOwners[name] = new IntPtr(owner);
@@ -87,15 +87,15 @@ internal static unsafe class AcedLayerUtilities
 	}
 
 	/// <summary>The window with the keyboard focus: the focused WinForms control's handle, if any.</summary>
-	internal static NativeWindowHandle* GetFocus()
+	internal static HWND__* GetFocus()
 	{
 		if (StandIn.Host.FocusedWindow != IntPtr.Zero)
-			return (NativeWindowHandle*)StandIn.Host.FocusedWindow;
+			return (HWND__*)StandIn.Host.FocusedWindow;
 		foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
 		{
 			System.Windows.Forms.Control focused = FocusedIn(form);
 			if (focused != null)
-				return (NativeWindowHandle*)focused.Handle;
+				return (HWND__*)focused.Handle;
 		}
 		return null;
 	}
@@ -113,7 +113,7 @@ internal static unsafe class AcedLayerUtilities
 		return null;
 	}
 
-	internal static long SendMessageW(NativeWindowHandle* hWnd, uint msg, ulong wParam, long lParam)
+	internal static long SendMessageW(HWND__* hWnd, uint msg, ulong wParam, long lParam)
 	{
 		StandIn.Host.Messages.Add((new IntPtr(hWnd), msg, (long)wParam, lParam));
 		if (msg == 7 && new IntPtr(hWnd) == StandIn.Host.MainWindow)

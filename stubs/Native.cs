@@ -65,7 +65,7 @@ internal unsafe struct AcDbBlkParamPropertyDescriptor
 }
 
 /// <summary>The AcDbBlkParamPropDescArray: an AcArray of 88-byte records.</summary>
-internal struct NativeObjectK
+internal struct AcDbBlkParamPropDescArray
 {
     public AcArray records;
 }
@@ -202,8 +202,8 @@ internal unsafe struct CCollectionVector
     public int capacity;
 }
 
-internal struct NativeWindow { public long hwnd; }
-internal struct NativeWindowHandle { public long hwnd; }
+internal struct CWnd { public long hwnd; }
+internal struct HWND__ { public long hwnd; }
 internal struct CView { public long hwnd; }
 internal struct CMenu { public long hmenu; }
 internal struct CBitmap { public long hbitmap; }
@@ -239,7 +239,7 @@ internal struct MenuInvokeContext { public long menu; }
 
 // Pointer-sized holders: GC handles, native object pointers and COM pointers kept in one slot.
 internal struct RecordHandle { public long slot; }
-internal struct NativePointerL { public long slot; }
+internal struct AcDbVoidPtrArray { public long slot; }
 internal struct ExtentsCell { public long slot; }
 internal struct NativeHandleDi { public long slot; }
 internal struct MaterialCell { public long slot; }
@@ -264,18 +264,9 @@ internal struct ObjectSetCell { public long slot; }
 internal struct StringToUnicode { public long slot; }
 internal struct NativeHandleKp { public long slot; }
 internal struct IpeStateHandleKi { public long slot; }
-internal struct DocumentCookie { public long slot; }
-internal struct ViewportTicket { public long slot; }
-internal struct SessionToken { public long slot; }
-internal struct ComboBoxHandleGm { public long slot; }
-internal struct ComboBoxHandleGo { public long slot; }
-internal struct ComboBoxHandleGp { public long slot; }
-internal struct GroupControlHandleHi { public long slot; }
-internal struct MapPointerHandleHx { public long slot; }
-internal struct QuickStartLinkHandleIy { public long slot; }
-internal struct PointerArrayHandleJr { public long slot; }
-internal struct SearchBoxHandleKc { public long slot; }
-internal struct UiStringHandleAj { public long slot; }
+internal struct IXMLDOMNodePtr { public long slot; }
+internal struct IXMLDOMNodeListPtr { public long slot; }
+internal struct IXMLDOMDocument2Ptr { public long slot; }
 
 // Native blocks the managed controls allocate and hand to their native implementation.
 internal struct ViewportBlock { public long slot; }

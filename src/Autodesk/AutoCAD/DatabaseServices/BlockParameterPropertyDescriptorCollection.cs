@@ -11,9 +11,9 @@ public partial class BlockParameterPropertyDescriptorCollection : global::Autode
 	/// <summary>
 	/// The returned pointer is valid only while this wrapper is not disposed.
 	/// </summary>
-	internal unsafe global::NativeObjectK* GetImpObj()
+	internal unsafe global::AcDbBlkParamPropDescArray* GetImpObj()
 	{
-		return (global::NativeObjectK*)base.UnmanagedObject.ToPointer();
+		return (global::AcDbBlkParamPropDescArray*)base.UnmanagedObject.ToPointer();
 	}
 
 	/// <summary>

@@ -21,8 +21,8 @@ public class LookupColumnDescriptorCollection : DisposableWrapper,
     : base(unmanagedObjPtr, autoDelete) {
   }
 #pragma warning disable 12023
-  internal unsafe NativePointerL* GetImpObj() {
-    return (NativePointerL*)UnmanagedObject.ToPointer();
+  internal unsafe AcDbVoidPtrArray* GetImpObj() {
+    return (AcDbVoidPtrArray*)UnmanagedObject.ToPointer();
   }
 #pragma warning restore 12023
 

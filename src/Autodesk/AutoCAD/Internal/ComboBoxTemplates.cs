@@ -54,7 +54,7 @@ namespace Autodesk.AutoCAD.Internal
                             Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
                         }
                     }
-                    m_pCtrl = (NativeWindow*)localPointerRet;
+                    m_pCtrl = (CWnd*)localPointerRet;
                     flag = true;
                 }
             }
@@ -122,7 +122,7 @@ namespace Autodesk.AutoCAD.Internal
                             Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
                         }
                     }
-                    m_pCtrl = (NativeWindow*)localPointerRet;
+                    m_pCtrl = (CWnd*)localPointerRet;
                     flag = true;
                 }
             }

@@ -75,7 +75,7 @@ namespace Autodesk.AutoCAD.Internal
       if (control != null)
       {
         this.m_pControl = null;
-        Module1.DispatchAcMgGroupControl((GroupControlHandleHi*) control);
+        Module1.DispatchAcMgGroupControl(control);
         Module1.FreeGcHandleDs((GroupCell*) &control->owner);
         Module1.delete(control);
       }

@@ -91,7 +91,7 @@ namespace Autodesk.AutoCAD.Internal
     /// Called from the native button. Click is raised only while a handler exists and the button is
     /// enabled, so a disabled button drops the press.
     /// </summary>
-    internal unsafe void ButtonCallback(NativeWindow* pWnd)
+    internal unsafe void ButtonCallback(CWnd* pWnd)
     {
       if (this.m_pClickHandler != null && this.m_bEnabled)
         this.m_pClickHandler(this, EventArgs.Empty);
@@ -118,6 +118,6 @@ namespace Autodesk.AutoCAD.Internal
     /// Cdecl must match how the native control calls the button callback.
     /// </summary>
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    internal unsafe delegate void InvokeHandler(NativeWindow* p0);
+    internal unsafe delegate void InvokeHandler(CWnd* p0);
   }
 }

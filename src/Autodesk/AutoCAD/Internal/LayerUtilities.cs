@@ -161,7 +161,7 @@ namespace Autodesk.AutoCAD.Internal
         [return: MarshalAs(UnmanagedType.U1)]
         private unsafe static bool CanStealFocusFromForm()
         {
-            NativeWindowHandle* pFocusedWindows;
+            HWND__* pFocusedWindows;
             pFocusedWindows = AcedLayerUtilities.GetFocus();
             if (pFocusedWindows == null)
             {
@@ -741,7 +741,7 @@ namespace Autodesk.AutoCAD.Internal
         public unsafe PreviewControl()
         {
             if (this.InAcad == true)
-                this.m_pCtrl = (NativeWindow*)Module1.NewNativeControl<CPreviewStatic>();
+                this.m_pCtrl = (CWnd*)Module1.NewNativeControl<CPreviewStatic>();
         }
 
         /// <summary>
@@ -885,7 +885,7 @@ namespace Autodesk.AutoCAD.Internal
         public unsafe TableStylePreview()
         {
             if (this.InAcad == true)
-                this.m_pCtrl = (NativeWindow*)Module1.NewNativeControl<CAcTableStylePreview>();
+                this.m_pCtrl = (CWnd*)Module1.NewNativeControl<CAcTableStylePreview>();
         }
 
         /// <summary>
@@ -1066,7 +1066,7 @@ namespace Autodesk.AutoCAD.Internal
         public unsafe QuickStartLink()
         {
             if (this.InAcad == true)
-                this.m_pCtrl = (NativeWindow*)Module1.NewNativeControl<CAdUiQuickStartLink>();
+                this.m_pCtrl = (CWnd*)Module1.NewNativeControl<CAdUiQuickStartLink>();
         }
 
         /// <summary>
@@ -1699,7 +1699,7 @@ namespace Autodesk.AutoCAD.Internal
     public partial class SearchBox : TextBox
     {
 
-        private protected unsafe SearchBoxHandleKc* m_pCtrl;
+        private protected unsafe CAdUiSearchBox* m_pCtrl;
 
         private void Uninitialize ( )
         {
@@ -1720,7 +1720,7 @@ namespace Autodesk.AutoCAD.Internal
                     return true;
                }
                 
-                return AcadSearchBoxManaged.CAdUiSearchBox_IsEditEmpty((CAdUiSearchBox*)m_pCtrl);
+                return AcadSearchBoxManaged.CAdUiSearchBox_IsEditEmpty(m_pCtrl);
             }
         }
  
@@ -1731,7 +1731,7 @@ namespace Autodesk.AutoCAD.Internal
         {
              if (this.InAcad)
              {
-                AcadSearchBoxManaged.CAdUiSearchBox_ClearEditor((CAdUiSearchBox*)m_pCtrl);
+                AcadSearchBoxManaged.CAdUiSearchBox_ClearEditor(m_pCtrl);
              }
         }
 

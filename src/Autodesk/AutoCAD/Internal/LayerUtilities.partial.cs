@@ -48,7 +48,7 @@ namespace Autodesk.AutoCAD.Internal
         public unsafe SearchBox()
         {
             if (this.InAcad)
-                this.m_pCtrl = (SearchBoxHandleKc*)Module1.NewNativeControl<CAdUiSearchBox>();
+                this.m_pCtrl = Module1.NewNativeControl<CAdUiSearchBox>();
         }
 
         /// <summary>

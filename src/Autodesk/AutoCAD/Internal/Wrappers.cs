@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.Internal
 	#region Owner Draw ComboBox
 	public unsafe partial class COwnerDrawComboBoxWrapper : System.Windows.Forms.ComboBox
 	{
-        private protected NativeWindow *m_pCtrl;
+        private protected CWnd *m_pCtrl;
 
 		/// <summary>
 		/// Sets m_pCtrl to null before anything else, so a dispose after a failed constructor sees
@@ -186,7 +186,7 @@ namespace Autodesk.AutoCAD.Internal
                             Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
                         }
                     }
-                    m_pCtrl = (NativeWindow*)localPointerRet;
+                    m_pCtrl = (CWnd*)localPointerRet;
 
                     flag = true;
                 }

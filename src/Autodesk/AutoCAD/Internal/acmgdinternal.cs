@@ -452,7 +452,7 @@ namespace Autodesk.AutoCAD.Internal {
             if ((view != null)) {
                 // The drawing view is treated as a native window; when no view exists, focus is
                 // left unchanged.
-                Module1.SetWindowFocus(((NativeWindow*) (view)));
+                Module1.SetWindowFocus(((CWnd*) (view)));
             }
         }
 
@@ -621,16 +621,16 @@ namespace Autodesk.AutoCAD.Internal {
         public static unsafe void SetQuickViewWindowHandle(System.IntPtr hWnd) {
             // A zero handle is ignored, so the window registered earlier stays in place.
             if ((System.IntPtr.Zero != hWnd)) {
-                NativeWindowHandle* unmanagedHWnd = ((NativeWindowHandle*) (hWnd.ToPointer()));
+                HWND__* unmanagedHWnd = ((HWND__*) (hWnd.ToPointer()));
                 Module1.acedSetQuickViewWindowHandle(unmanagedHWnd);
             }
         }
 
         public static unsafe void ActivateDocument(System.IntPtr hWndDoc) {
-            NativeWindowHandle* unmanagedHWndDoc = ((NativeWindowHandle*) (hWndDoc.ToPointer()));
+            HWND__* unmanagedHWndDoc = ((HWND__*) (hWndDoc.ToPointer()));
             // The message is posted to the parent of the document window, which the code treats as
             // the MDI client.
-            NativeWindowHandle* hWndMdi = Module1.GetParent(unmanagedHWndDoc);
+            HWND__* hWndMdi = Module1.GetParent(unmanagedHWndDoc);
             // 546 is WM_MDIACTIVATE, with the document window as the one to activate. Posting
             // queues it, so activation happens later and not before this call returns.
             Module1.PostMessageW(hWndMdi, 546, unmanagedHWndDoc, 0);
