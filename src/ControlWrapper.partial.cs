@@ -16,9 +16,9 @@ public partial class ControlWrapper
             if (this is Autodesk.AutoCAD.Internal.ComboBoxWrapper)
                 Module1.ComboBoxImpl_dtor(m_pCtrl);
             if (this is Autodesk.AutoCAD.Internal.TrueColorPicker)
-                Module1.DispatchTrueColorComboBox((CAcUiTrueColorComboBoxEx*)m_pCtrl);
+                Module1.DisposeTrueColorComboBox((CAcUiTrueColorComboBoxEx*)m_pCtrl);
             else if (this is Autodesk.AutoCAD.Internal.LineWeightPicker)
-                Module1.DispatchLineWeightComboBox((CAcUiLineWeightComboBox*)m_pCtrl);
+                Module1.DisposeLineWeightComboBox((CAcUiLineWeightComboBox*)m_pCtrl);
             else if (this is Autodesk.AutoCAD.Internal.QuickStartLink)
                 Module1.DisposeQuickStartLink((CAdUiQuickStartLink*)m_pCtrl);
             else

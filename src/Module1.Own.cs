@@ -17,17 +17,17 @@ internal partial class Module1
 		return block;
 	}
 
-	internal static unsafe ViewportBlock* TrueColorPickerImpl_ctor(ViewportBlock* block, Autodesk.AutoCAD.Internal.TrueColorPicker owner)
+	internal static unsafe TrueColorPickerImpl* TrueColorPickerImpl_ctor(TrueColorPickerImpl* block, Autodesk.AutoCAD.Internal.TrueColorPicker owner)
 	{
 		return ComboBoxImpl_ctor(block, owner);
 	}
 
-	internal static unsafe GroupControlBlock* LineWeightPickerImpl_ctor(GroupControlBlock* block, Autodesk.AutoCAD.Internal.LineWeightPicker owner)
+	internal static unsafe LineWeightPickerImpl* LineWeightPickerImpl_ctor(LineWeightPickerImpl* block, Autodesk.AutoCAD.Internal.LineWeightPicker owner)
 	{
 		return ComboBoxImpl_ctor(block, owner);
 	}
 
-	internal static unsafe ColorBlock* OwnerDrawComboBoxImpl_ctor(ColorBlock* block, Autodesk.AutoCAD.Internal.OwnerDrawComboBox owner)
+	internal static unsafe OwnerDrawComboBoxImpl* OwnerDrawComboBoxImpl_ctor(OwnerDrawComboBoxImpl* block, Autodesk.AutoCAD.Internal.OwnerDrawComboBox owner)
 	{
 		return ComboBoxImpl_ctor(block, owner);
 	}
@@ -37,7 +37,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ComboBoxImpl_dtor(void* block)
 	{
-		FreeGcHandleCz((ExtentsCell*)block);
+		FreeGcHandle((ComboBoxOwnerHolder*)block);
 	}
 
 	/// <summary>
@@ -52,9 +52,9 @@ internal partial class Module1
 	/// The native owner-draw combo draws an item on hdc (WM_DRAWITEM); state holds the ODS_ bits,
 	/// which DrawItemState shares.
 	/// </summary>
-	internal static unsafe void OwnerDrawComboBoxImpl_DrawItem(ColorBlock* block, System.IntPtr hdc, int index, System.Drawing.Rectangle bounds, uint state)
+	internal static unsafe void OwnerDrawComboBoxImpl_DrawItem(OwnerDrawComboBoxImpl* block, System.IntPtr hdc, int index, System.Drawing.Rectangle bounds, uint state)
 	{
-		Autodesk.AutoCAD.Internal.COwnerDrawComboBoxWrapper owner = GetOwnerDrawComboBoxWrapper((ObjectSetCell*)block);
+		Autodesk.AutoCAD.Internal.COwnerDrawComboBoxWrapper owner = GetOwnerDrawComboBoxWrapper((OwnerDrawComboBoxWrapperHolder*)block);
 		using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHdc(hdc))
 			owner.RaiseEvent_DrawItem(graphics, owner.Font, bounds, index, (System.Windows.Forms.DrawItemState)state);
 	}
@@ -62,10 +62,10 @@ internal partial class Module1
 	/// <summary>
 	/// The native owner-draw combo asks for an item's height (WM_MEASUREITEM) and gets it back.
 	/// </summary>
-	internal static unsafe int OwnerDrawComboBoxImpl_MeasureItem(ColorBlock* block, System.IntPtr hdc, int index, int itemHeight)
+	internal static unsafe int OwnerDrawComboBoxImpl_MeasureItem(OwnerDrawComboBoxImpl* block, System.IntPtr hdc, int index, int itemHeight)
 	{
 		using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHdc(hdc))
-			return GetOwnerDrawComboBoxWrapper((ObjectSetCell*)block).RaiseEvent_MeasureItem(graphics, index, itemHeight);
+			return GetOwnerDrawComboBoxWrapper((OwnerDrawComboBoxWrapperHolder*)block).RaiseEvent_MeasureItem(graphics, index, itemHeight);
 	}
 
 	/// <summary>

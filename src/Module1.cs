@@ -5,7 +5,7 @@ internal partial class Module1
 	/// eight bytes, free it, then zero the slot.
 	/// </summary>
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleR(RecordHandle* holder)
+	internal static unsafe void FreeGcHandle(ReactorManagerHolder* holder)
 	{
 		// The holder's first eight bytes store the GCHandle as an integer; it must be a live
 		// allocated handle, since freeing a zeroed or already freed handle throws.
@@ -14,7 +14,7 @@ internal partial class Module1
 		*(long*)holder = 0L;
 	}
 
-	internal static unsafe void ReleaseNativeHandleL(AcDbVoidPtrArray* holder)
+	internal static unsafe void ReleaseNativeHandle(AcDbVoidPtrArray* holder)
 	{
 		// A zero slot means nothing was acquired, so release is skipped and repeated calls are
 		// harmless.
@@ -40,7 +40,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleCz(ExtentsCell* holder)
+	internal static unsafe void FreeGcHandle(ComboBoxOwnerHolder* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -75,7 +75,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ReleaseNativeHandleDi(NativeHandleDi* holder)
+	internal static unsafe void ReleaseNativeHandle(NativeHandleDi* holder)
 	{
 		if (*(long*)holder != 0L)
 		{
@@ -104,7 +104,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleDq(MaterialCell* holder)
+	internal static unsafe void FreeGcHandle(StringHolder* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -112,20 +112,20 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe MaterialCell* SetGcHandleTarget(MaterialCell* holder, string text)
+	internal static unsafe StringHolder* SetGcHandleTarget(StringHolder* holder, string text)
 	{
 		System.Runtime.InteropServices.GCHandle target = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		target.Target = text;
 		return holder;
 	}
 
-	internal static unsafe string GetGcHandleTarget(MaterialCell* holder)
+	internal static unsafe string GetGcHandleTarget(StringHolder* holder)
 	{
 		return (string)((System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder)).Target;
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static void FreeGcHandleDm(GcHandleHolderA* holder)
+	internal unsafe static void FreeGcHandle(GcHandleHolderA* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -133,7 +133,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleDn(GcHandleHolderB* holder)
+	internal static unsafe void FreeGcHandle(GcHandleHolderB* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -141,7 +141,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleDr(SelectionCell* holder)
+	internal static unsafe void FreeGcHandle(SelectionCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -149,7 +149,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleDs(GroupCell* holder)
+	internal static unsafe void FreeGcHandle(GroupControlHolder* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -157,7 +157,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleDt(LayerLinkCell* holder)
+	internal static unsafe void FreeGcHandle(LayerLinkCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -165,7 +165,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleDu(BlockRefCell* holder)
+	internal static unsafe void FreeGcHandle(BlockRefCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -177,20 +177,20 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleEg(DimStyleCell* holder)
+	internal static unsafe void FreeGcHandle(DictionaryEventManagerHolder* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
 		*(long*)holder = 0L;
 	}
 
-	internal static unsafe Autodesk.AutoCAD.Internal.Reactors.DictionaryEventManager GetDictionaryEventManager(DimStyleCell* holder)
+	internal static unsafe Autodesk.AutoCAD.Internal.Reactors.DictionaryEventManager GetDictionaryEventManager(DictionaryEventManagerHolder* holder)
 	{
 		return (Autodesk.AutoCAD.Internal.Reactors.DictionaryEventManager)((System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder)).Target;
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleEw(LayoutCell* holder)
+	internal static unsafe void FreeGcHandle(LayoutCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -198,7 +198,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleEx(GcHandleHolderC* holder)
+	internal static unsafe void FreeGcHandle(GcHandleHolderC* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -206,7 +206,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleFc(HatchPatternCell* holder)
+	internal static unsafe void FreeGcHandle(HatchPatternCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -214,7 +214,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleFe(LinetypeCell* holder)
+	internal static unsafe void FreeGcHandle(LinetypeCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -222,14 +222,14 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleFh(UcsCell* holder)
+	internal static unsafe void FreeGcHandle(UcsCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
 		*(long*)holder = 0L;
 	}
 
-	internal static unsafe void ReleaseNativeHandleEf(NativeHandleEf* holder)
+	internal static unsafe void ReleaseNativeHandle(NativeHandleEf* holder)
 	{
 		if (*(long*)holder != 0L)
 		{
@@ -258,7 +258,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleFv(ViewCell* holder)
+	internal static unsafe void FreeGcHandle(ViewCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -266,7 +266,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleGe(PlotStyleCell* holder)
+	internal static unsafe void FreeGcHandle(PlotStyleCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -288,7 +288,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleGg(XrecordCell* holder)
+	internal static unsafe void FreeGcHandle(XrecordCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -296,7 +296,7 @@ internal partial class Module1
 	}
 
 	[global::System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeGcHandleGh(RegAppCell* holder)
+	internal static unsafe void FreeGcHandle(RegAppCell* holder)
 	{
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder);
 		handle.Free();
@@ -313,22 +313,22 @@ internal partial class Module1
 		Autodesk.AutoCAD.Internal.Reactors.ApplicationEventManager.Instance().FireApplicationMainWindowSized();
 	}
 
-	internal static unsafe void DispatchTrueColorComboBox(CAcUiTrueColorComboBoxEx* comboBox)
+	internal static unsafe void DisposeTrueColorComboBox(CAcUiTrueColorComboBoxEx* comboBox)
 	{
 		DestroyTrueColorComboBox(comboBox);
 	}
 
-	internal static unsafe void DispatchLineWeightComboBox(CAcUiLineWeightComboBox* comboBox)
+	internal static unsafe void DisposeLineWeightComboBox(CAcUiLineWeightComboBox* comboBox)
 	{
 		DestroyLineWeightComboBox(comboBox);
 	}
 
-	internal static unsafe void DispatchComboBox(CAdUiComboBox* comboBox)
+	internal static unsafe void DisposeComboBox(CAdUiComboBox* comboBox)
 	{
 		DestroyComboBox(comboBox);
 	}
 
-	internal static unsafe Autodesk.AutoCAD.Internal.COwnerDrawComboBoxWrapper GetOwnerDrawComboBoxWrapper(ObjectSetCell* holder)
+	internal static unsafe Autodesk.AutoCAD.Internal.COwnerDrawComboBoxWrapper GetOwnerDrawComboBoxWrapper(OwnerDrawComboBoxWrapperHolder* holder)
 	{
 		return (Autodesk.AutoCAD.Internal.COwnerDrawComboBoxWrapper)((System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)holder)).Target;
 	}
@@ -364,7 +364,7 @@ internal partial class Module1
 		Autodesk.AutoCAD.Internal.Reactors.CuiEventManager.Instance().FireLoadRibbon(new string(pszName), new string(pszID));
 	}
 
-	internal static unsafe void DispatchAcMgGroupControl(Autodesk.AutoCAD.Internal.AcMgGroupControl* control)
+	internal static unsafe void DisposeAcMgGroupControl(Autodesk.AutoCAD.Internal.AcMgGroupControl* control)
 	{
 		DestroyGroupControl(control);
 	}
@@ -406,7 +406,7 @@ internal partial class Module1
 
 	internal unsafe static void DisposeStdContainer(StdContainerIz* container)
 	{
-		DestroyStdContainerIz((StdContainerIz*)container);
+		DestroyStdContainer(container);
 	}
 
 	internal static unsafe void DeleteStdNode(StdContainerJh* container, StdNodeJg._Node* _Ptr, ulong count)
@@ -424,9 +424,9 @@ internal partial class Module1
 		DestroyUiString(uiString);
 	}
 
-	internal static unsafe void DisposeStdJs(StdContainerJs* container)
+	internal static unsafe void DisposeStdContainer(StdContainerJs* container)
 	{
-		DestroyStdContainerJp((StdContainerJp*)container);
+		DestroyStdContainer((StdContainerJp*)container);
 	}
 
 	/// <summary>
@@ -608,7 +608,7 @@ internal partial class Module1
 		return (StdNodeJw._Node**)_Pnode;
 	}
 
-	internal static unsafe void DeleteStdNodeJw(StdContainerJx* container, StdNodeJw._Node* _Ptr, ulong count)
+	internal static unsafe void DeleteStdNode(StdContainerJx* container, StdNodeJw._Node* _Ptr, ulong count)
 	{
 		delete(_Ptr);
 	}
@@ -641,12 +641,12 @@ internal partial class Module1
 		Autodesk.AutoCAD.Internal.IPEWrapper.IPEEventManager.FireUpdateUIEvent(bForceUpdate);
 	}
 
-	internal unsafe static void DeleteStdKg(StdContainerKg* container)
+	internal unsafe static void DeleteStdContainer(StdContainerKg* container)
 	{
 		delete((void*)(*(long*)container));
 	}
 
-	internal unsafe static void DeleteStdKh(StdContainerKh* container)
+	internal unsafe static void DeleteStdContainer(StdContainerKh* container)
 	{
 		delete((void*)(*(long*)container));
 	}
@@ -666,7 +666,7 @@ internal partial class Module1
 		updateLayoutMenu(menu, 8192u, 0u);
 	}
 
-	internal static unsafe void ReleaseNativeHandleKp(NativeHandleKp* holder)
+	internal static unsafe void ReleaseNativeHandle(NativeHandleKp* holder)
 	{
 		if (*(long*)holder != 0L)
 		{
@@ -702,9 +702,9 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void DisposeStdKz(StdContainerKz* container)
+	internal static unsafe void DisposeStdContainer(StdContainerKz* container)
 	{
-		DestroyStdContainerKz((StdContainerKz*)container);
+		DestroyStdContainer(container);
 	}
 
 	internal static bool IsNativeRuntimeUnloading()
@@ -843,7 +843,7 @@ internal partial class Module1
 		{
 			// The message is stored before initialization so the error thrown on failure can read
 			// it back from the same handle.
-			SetGcHandleTarget((MaterialCell*)languageSupport, "The C++ module failed to load.\n");
+			SetGcHandleTarget((StringHolder*)languageSupport, "The C++ module failed to load.\n");
 			global::System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -865,7 +865,7 @@ internal partial class Module1
 			{
 				FinishConstrainedCall(languageSupport, ex);
 			}
-			ThrowModuleLoadError(GetGcHandleTarget((MaterialCell*)languageSupport), ex);
+			ThrowModuleLoadError(GetGcHandleTarget((StringHolder*)languageSupport), ex);
 		}
 		catch
 		{
@@ -873,7 +873,7 @@ internal partial class Module1
 			{
 				FinishConstrainedCall(languageSupport, null);
 			}
-			ThrowModuleLoadError(GetGcHandleTarget((MaterialCell*)languageSupport), null);
+			ThrowModuleLoadError(GetGcHandleTarget((StringHolder*)languageSupport), null);
 		}
 	}
 

@@ -46,11 +46,11 @@ namespace StandIn
 
         /// <summary>The native owner-draw combo box draws an item on hdc (WM_DRAWITEM); state holds ODS_ bits.</summary>
         public static void RaiseComboDrawItem(IntPtr nativeCombo, IntPtr hdc, int index, System.Drawing.Rectangle bounds, uint state)
-            => Module1.OwnerDrawComboBoxImpl_DrawItem((ColorBlock*)Live(nativeCombo), hdc, index, bounds, state);
+            => Module1.OwnerDrawComboBoxImpl_DrawItem((OwnerDrawComboBoxImpl*)Live(nativeCombo), hdc, index, bounds, state);
 
         /// <summary>The native owner-draw combo box measures an item (WM_MEASUREITEM) and takes the height it gets back.</summary>
         public static int RaiseComboMeasureItem(IntPtr nativeCombo, IntPtr hdc, int index, int itemHeight)
-            => Module1.OwnerDrawComboBoxImpl_MeasureItem((ColorBlock*)Live(nativeCombo), hdc, index, itemHeight);
+            => Module1.OwnerDrawComboBoxImpl_MeasureItem((OwnerDrawComboBoxImpl*)Live(nativeCombo), hdc, index, itemHeight);
 
         /// <summary>The user types text into a native search box.</summary>
         public static void SetSearchBoxText(IntPtr searchBox, string text)

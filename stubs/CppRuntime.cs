@@ -189,11 +189,11 @@ internal partial class Module1
 		uiString->buffer = 0;
 	}
 
-	internal static unsafe void DestroyStdContainerIz(StdContainerIz* container) => FreeFirst(&container->first);
+	internal static unsafe void DestroyStdContainer(StdContainerIz* container) => FreeFirst(&container->first);
 
-	internal static unsafe void DestroyStdContainerJp(StdContainerJp* container) => FreeFirst(&container->first);
+	internal static unsafe void DestroyStdContainer(StdContainerJp* container) => FreeFirst(&container->first);
 
-	internal static unsafe void DestroyStdContainerKz(StdContainerKz* container) => FreeFirst(&container->first);
+	internal static unsafe void DestroyStdContainer(StdContainerKz* container) => FreeFirst(&container->first);
 
 	private static unsafe void FreeFirst(long* first)
 	{

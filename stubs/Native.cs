@@ -238,19 +238,19 @@ internal struct CAcUiLineWeightComboBox { public long hwnd; }
 internal struct MenuInvokeContext { public long menu; }
 
 // Pointer-sized holders: GC handles, native object pointers and COM pointers kept in one slot.
-internal struct RecordHandle { public long slot; }
+internal struct ReactorManagerHolder { public long slot; }
 internal struct AcDbVoidPtrArray { public long slot; }
-internal struct ExtentsCell { public long slot; }
+internal struct ComboBoxOwnerHolder { public long slot; }
 internal struct NativeHandleDi { public long slot; }
-internal struct MaterialCell { public long slot; }
+internal struct StringHolder { public long slot; }
 internal struct GcHandleHolderA { public long slot; }
 internal struct GcHandleHolderB { public long slot; }
 internal struct GcHandleHolderC { public long slot; }
 internal struct SelectionCell { public long slot; }
-internal struct GroupCell { public long slot; }
+internal struct GroupControlHolder { public long slot; }
 internal struct LayerLinkCell { public long slot; }
 internal struct BlockRefCell { public long slot; }
-internal struct DimStyleCell { public long slot; }
+internal struct DictionaryEventManagerHolder { public long slot; }
 internal struct LayoutCell { public long slot; }
 internal struct HatchPatternCell { public long slot; }
 internal struct LinetypeCell { public long slot; }
@@ -260,7 +260,7 @@ internal struct ViewCell { public long slot; }
 internal struct PlotStyleCell { public long slot; }
 internal struct XrecordCell { public long slot; }
 internal struct RegAppCell { public long slot; }
-internal struct ObjectSetCell { public long slot; }
+internal struct OwnerDrawComboBoxWrapperHolder { public long slot; }
 internal struct StringToUnicode { public long slot; }
 internal struct NativeHandleKp { public long slot; }
 internal struct IpeStateHandleKi { public long slot; }
@@ -269,10 +269,9 @@ internal struct IXMLDOMNodeListPtr { public long slot; }
 internal struct IXMLDOMDocument2Ptr { public long slot; }
 
 // Native blocks the managed controls allocate and hand to their native implementation.
-internal struct ViewportBlock { public long slot; }
-internal struct GroupControlBlock { public long slot; }
-internal struct ColorBlock { public long slot; }
-internal struct SpacingBlock { public long slot; }
+internal struct TrueColorPickerImpl { public long slot; }
+internal struct LineWeightPickerImpl { public long slot; }
+internal struct OwnerDrawComboBoxImpl { public long slot; }
 
 // C++ standard containers, reached only to free them.
 internal struct StdContainerIz { public long first; }

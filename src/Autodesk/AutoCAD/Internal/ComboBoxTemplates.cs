@@ -11,10 +11,10 @@ namespace Autodesk.AutoCAD.Internal
     public sealed unsafe class TrueColorPicker : ComboBoxWrapper
 	{
         /// <summary>
-        /// The same pointer is read as a ViewportBlock here and then cast to the native combo type
+        /// The same pointer is read as a TrueColorPickerImpl here and then cast to the native combo type
         /// for the calls below.
         /// </summary>
-        ViewportBlock* imp() { return (ViewportBlock*)m_pCtrl; }
+        TrueColorPickerImpl* imp() { return (TrueColorPickerImpl*)m_pCtrl; }
 
         public TrueColorPicker()
         {
@@ -29,9 +29,9 @@ namespace Autodesk.AutoCAD.Internal
                 {
                     // Native allocation of 0x2a0 bytes; a null result leaves m_pCtrl null, so
                     // CreateParams keeps the default window class.
-                    ViewportBlock* localPointer = (ViewportBlock*)Module1.@new(0x2a0);
+                    TrueColorPickerImpl* localPointer = (TrueColorPickerImpl*)Module1.@new(0x2a0);
                     bool flag2 = false;
-                    ViewportBlock* localPointerRet;
+                    TrueColorPickerImpl* localPointerRet;
                     try
                     {
                         if (localPointer != null)
@@ -98,9 +98,9 @@ namespace Autodesk.AutoCAD.Internal
                 }
                 else
                 {
-                    GroupControlBlock* localPointer = (GroupControlBlock*)Module1.@new(0x180);
+                    LineWeightPickerImpl* localPointer = (LineWeightPickerImpl*)Module1.@new(0x180);
                     bool flag2 = false;
-                    GroupControlBlock* localPointerRet;
+                    LineWeightPickerImpl* localPointerRet;
                     try
                     {
                         if (localPointer != null)

@@ -75,8 +75,8 @@ namespace Autodesk.AutoCAD.Internal
       if (control != null)
       {
         this.m_pControl = null;
-        Module1.DispatchAcMgGroupControl(control);
-        Module1.FreeGcHandleDs((GroupCell*) &control->owner);
+        Module1.DisposeAcMgGroupControl(control);
+        Module1.FreeGcHandle((GroupControlHolder*) &control->owner);
         Module1.delete(control);
       }
     }

@@ -148,7 +148,7 @@ namespace Autodesk.AutoCAD.Internal
 	/// </summary>
 	public unsafe class OwnerDrawComboBox : COwnerDrawComboBoxWrapper
 	{
-        SpacingBlock* imp() { return (SpacingBlock*)m_pCtrl; }
+        OwnerDrawComboBoxImpl* imp() { return (OwnerDrawComboBoxImpl*)m_pCtrl; }
     
 		public OwnerDrawComboBox()
 		{
@@ -162,9 +162,9 @@ namespace Autodesk.AutoCAD.Internal
                 else
                 {
                     // Allocates a 0xf0-byte native block; a null result leaves m_pCtrl null.
-                    ColorBlock* localPointer = (ColorBlock*)Module1.@new(0xf0);
+                    OwnerDrawComboBoxImpl* localPointer = (OwnerDrawComboBoxImpl*)Module1.@new(0xf0);
                     bool flag2 = false;
-                    ColorBlock* localPointerRet;
+                    OwnerDrawComboBoxImpl* localPointerRet;
                     try
                     {
                         if (localPointer != null)

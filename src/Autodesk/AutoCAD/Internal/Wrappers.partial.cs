@@ -17,7 +17,7 @@ namespace Autodesk.AutoCAD.Internal
 			if (m_pCtrl != null)
 			{
 				Module1.ComboBoxImpl_dtor(m_pCtrl);
-				Module1.DispatchComboBox((CAdUiComboBox*)m_pCtrl);
+				Module1.DisposeComboBox((CAdUiComboBox*)m_pCtrl);
 				Module1.delete(m_pCtrl);
 				m_pCtrl = null;
 			}

@@ -32,7 +32,7 @@ internal static unsafe class ReactorImpl
 		if (reactor != null)
 		{
 			Module1.acedRemoveReactor(reactor);
-			Module1.FreeGcHandleR((RecordHandle*)reactor);
+			Module1.FreeGcHandle((ReactorManagerHolder*)reactor);
 			Module1.delete(reactor);
 		}
 	}
@@ -151,7 +151,7 @@ internal unsafe struct AcMgdDictionaryReactor
 	{
 		fixed (AcMgdDictionaryReactor* self = &this)
 		{
-			DictionaryEventManager eventManager = Module1.GetDictionaryEventManager((DimStyleCell*)self);
+			DictionaryEventManager eventManager = Module1.GetDictionaryEventManager((DictionaryEventManagerHolder*)self);
 			if (isDictionary != 0)
 				eventManager.FireDictionaryModifiedEvent();
 			else
