@@ -10,8 +10,8 @@ namespace Autodesk.AutoCAD.DatabaseServices {
 [Wrapper("AcDbBlockActionEntity")]
 public class BlockActionEntity : BlockElementEntity {
 #pragma warning disable 12023
-   internal unsafe AcDbBlockElementEntity* GetImpObj() {
-     return (AcDbBlockElementEntity*)UnmanagedObject.ToPointer();
+   internal unsafe AcDbBlockActionEntity* GetImpObj() {
+     return (AcDbBlockActionEntity*)UnmanagedObject.ToPointer();
    }
 #pragma warning restore 12023
    /// <summary>

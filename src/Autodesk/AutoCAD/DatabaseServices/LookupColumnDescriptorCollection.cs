@@ -36,9 +36,9 @@ public class LookupColumnDescriptorCollection : DisposableWrapper,
     var pImp = GetImpObj();
     if (pImp != null)
     {
-      var pItem = (IntPtr*)*(IntPtr*)pImp;
-      if (pItem != null)
-        AcRxObject.freeMem((IntPtr)pItem);
+      var pItems = (IntPtr*)*(IntPtr*)pImp;
+      if (pItems != null)
+        AcRxObject.freeMem((IntPtr)pItems);
       NativeMethods.Delete(pImp);
     }
   }

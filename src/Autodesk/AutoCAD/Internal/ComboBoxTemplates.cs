@@ -18,49 +18,49 @@ namespace Autodesk.AutoCAD.Internal
 
         public TrueColorPicker()
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 if (!InAcad)
                 {
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
                     // Native allocation of 0x2a0 bytes; a null result leaves m_pCtrl null, so
                     // CreateParams keeps the default window class.
                     TrueColorPickerImpl* localPointer = (TrueColorPickerImpl*)Module1.@new(0x2a0);
-                    bool flag2 = false;
+                    bool implConstructed = false;
                     TrueColorPickerImpl* localPointerRet;
                     try
                     {
                         if (localPointer != null)
                         {
                             localPointerRet = Module1.TrueColorPickerImpl_ctor(localPointer, this);
-                            flag2 = true;
+                            implConstructed = true;
                         }
                         else
                         {
                             localPointerRet = null;
-                            flag2 = true;
+                            implConstructed = true;
                         }
                     }
                     finally
                     {
                         // Only when the native constructor throws is the raw block freed, so a
                         // half-built object is never kept in m_pCtrl.
-                        if (!flag2)
+                        if (!implConstructed)
                         {
                             Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
                         }
                     }
                     m_pCtrl = (CWnd*)localPointerRet;
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -89,46 +89,46 @@ namespace Autodesk.AutoCAD.Internal
 	{
 		public LineWeightPicker()
 		{
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 if (!InAcad)
                 {
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
                     LineWeightPickerImpl* localPointer = (LineWeightPickerImpl*)Module1.@new(0x180);
-                    bool flag2 = false;
+                    bool implConstructed = false;
                     LineWeightPickerImpl* localPointerRet;
                     try
                     {
                         if (localPointer != null)
                         {
                             localPointerRet = Module1.LineWeightPickerImpl_ctor(localPointer, this);
-                            flag2 = true;
+                            implConstructed = true;
                         }
                         else
                         {
                             localPointerRet = null;
-                            flag2 = true;
+                            implConstructed = true;
                         }
                     }
                     finally
                     {
-                        if (!flag2)
+                        if (!implConstructed)
                         {
                             // Frees the allocation only when the native constructor throws.
                             Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
                         }
                     }
                     m_pCtrl = (CWnd*)localPointerRet;
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }

@@ -10,14 +10,14 @@ namespace Autodesk.AutoCAD.Internal
     {
         internal ComboBoxWrapper()
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 // Outside the host no styling is applied, so the control stays a plain
                 // placeholder.
                 if (!InAcad)
                 {
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
@@ -26,14 +26,14 @@ namespace Autodesk.AutoCAD.Internal
                     // Turning off UserPaint lets the native combo box draw itself instead of
                     // OnPaint.
                     base.SetStyle(ControlStyles.StandardClick | ControlStyles.UserPaint, false);
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
                 // If anything above throws, the partly built control is disposed before the
                 // exception leaves the constructor.
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }

@@ -118,6 +118,6 @@ namespace Autodesk.AutoCAD.Internal
     /// Cdecl must match how the native control calls the button callback.
     /// </summary>
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    internal unsafe delegate void InvokeHandler(CWnd* p0);
+    internal unsafe delegate void InvokeHandler(CWnd* pWnd);
   }
 }

@@ -161,15 +161,15 @@ namespace Autodesk.AutoCAD.Internal
         [return: MarshalAs(UnmanagedType.U1)]
         private unsafe static bool CanStealFocusFromForm()
         {
-            HWND__* pFocusedWindows;
-            pFocusedWindows = AcedLayerUtilities.GetFocus();
-            if (pFocusedWindows == null)
+            HWND__* pFocusedWindow;
+            pFocusedWindow = AcedLayerUtilities.GetFocus();
+            if (pFocusedWindow == null)
             {
                 return false;
             }
 
             Control control;
-            IntPtr forFocusWins = new System.IntPtr((void*)pFocusedWindows);
+            IntPtr forFocusWins = new System.IntPtr((void*)pFocusedWindow);
             IntPtr handle = forFocusWins;
 
             if (handle != IntPtr.Zero)

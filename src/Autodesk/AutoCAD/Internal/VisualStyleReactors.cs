@@ -19,7 +19,7 @@ namespace Autodesk.AutoCAD.Internal
 			private static VisualStyleEventManager mThis;
 			private unsafe AcVsESWObjectReactor * mpVSObjectReactor;
 			private unsafe AcVsESWDictionaryReactor * mpVSDictionaryReactor;
-            private VsESWObjectEventHandler mVisualStyleOjbectEvent;
+            private VsESWObjectEventHandler mVisualStyleObjectEvent;
             private VsESWDictionaryEventHandler mVisualStyleDictionaryEvent;
 			#endregion
 
@@ -28,7 +28,7 @@ namespace Autodesk.AutoCAD.Internal
 			internal void FireVisualStyleObjectEvent()
 			{
 				// The handler gets only the manager as sender; it carries no event data.
-				if( mVisualStyleOjbectEvent != null ) mVisualStyleOjbectEvent(this);
+				if( mVisualStyleObjectEvent != null ) mVisualStyleObjectEvent(this);
 			}
 
 			internal void FireVisualStyleDictionaryEvent()
@@ -45,13 +45,13 @@ namespace Autodesk.AutoCAD.Internal
 				{
 					// Subscriptions are dropped without notice while the object reactor pointer is
 					// null, so handlers added before the reactor exists are never called.
-					mVisualStyleOjbectEvent = (null == mpVSObjectReactor ? mVisualStyleOjbectEvent : (VsESWObjectEventHandler)Delegate.Combine( mVisualStyleOjbectEvent, value ) );
+					mVisualStyleObjectEvent = (null == mpVSObjectReactor ? mVisualStyleObjectEvent : (VsESWObjectEventHandler)Delegate.Combine( mVisualStyleObjectEvent, value ) );
 				}
 				remove
 				{
 					// While the reactor is null, removal does nothing; this matches add, which
 					// also stored nothing in that state.
-					mVisualStyleOjbectEvent = (null == mpVSObjectReactor ? mVisualStyleOjbectEvent : (VsESWObjectEventHandler)Delegate.Remove( mVisualStyleOjbectEvent, value ) );
+					mVisualStyleObjectEvent = (null == mpVSObjectReactor ? mVisualStyleObjectEvent : (VsESWObjectEventHandler)Delegate.Remove( mVisualStyleObjectEvent, value ) );
 				}
 			}
 

@@ -20,12 +20,12 @@ namespace Autodesk.AutoCAD.Internal
 		internal COwnerDrawComboBoxWrapper()
 		{
 			m_pCtrl = null;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				if (!InAcad)
 				{
-					flag = true;
+					constructed = true;
 				}
 				else
 				{
@@ -34,13 +34,13 @@ namespace Autodesk.AutoCAD.Internal
 					// Turning off UserPaint lets the native control paint itself; OnPaint below is
 					// only a design-time placeholder.
 					this.SetStyle(ControlStyles.StandardClick | ControlStyles.UserPaint, false);
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
 				// If setup throws, the control is disposed before the exception propagates.
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -152,35 +152,35 @@ namespace Autodesk.AutoCAD.Internal
     
 		public OwnerDrawComboBox()
 		{
-			bool flag = false;
+			bool constructed = false;
             try
             {
                 if (!InAcad)
                 {
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
                     // Allocates a 0xf0-byte native block; a null result leaves m_pCtrl null.
                     OwnerDrawComboBoxImpl* localPointer = (OwnerDrawComboBoxImpl*)Module1.@new(0xf0);
-                    bool flag2 = false;
+                    bool implConstructed = false;
                     OwnerDrawComboBoxImpl* localPointerRet;
                     try
                     {
                         if (localPointer != null)
                         {
                             localPointerRet = Module1.OwnerDrawComboBoxImpl_ctor(localPointer, this);
-                            flag2 = true;
+                            implConstructed = true;
                         }
                         else
                         {
                             localPointerRet = null;
-                            flag2 = true;
+                            implConstructed = true;
                         }
                     }
                     finally
                     {
-                        if (!flag2)
+                        if (!implConstructed)
                         {
                             // Frees the raw allocation only when the native constructor throws.
                             Module1.___CxxCallUnwindDelDtor(&Module1.DeleteNativeBlock, localPointer);
@@ -188,12 +188,12 @@ namespace Autodesk.AutoCAD.Internal
                     }
                     m_pCtrl = (CWnd*)localPointerRet;
 
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }

@@ -169,18 +169,18 @@ namespace Autodesk.AutoCAD.Internal {
                 IPEDimState* unmanagedThis_ = this.GetImpObj();
                 // The first 64-bit field holds a native pointer, so this layout assumes a 64-bit
                 // process.
-                System.IntPtr unmanagedAgg_ = new System.IntPtr((*((long*) (unmanagedThis_))));
+                System.IntPtr unmanagedDimension = new System.IntPtr((*((long*) (unmanagedThis_))));
                 // Each read returns a new managed wrapper that does not own the stored pointer, so
                 // disposing it frees nothing.
-                return ((Autodesk.AutoCAD.DatabaseServices.Dimension) (Autodesk.AutoCAD.Runtime.RXObject.Create(unmanagedAgg_, false)));
+                return ((Autodesk.AutoCAD.DatabaseServices.Dimension) (Autodesk.AutoCAD.Runtime.RXObject.Create(unmanagedDimension, false)));
             }
             set {
                 IPEDimState* unmanagedThis_ = this.GetImpObj();
                 // Stores only the raw pointer of the given wrapper. A null value throws when the
                 // cast wrapper is dereferenced, and the native struct does not hold a reference
                 // that keeps the managed object alive.
-                System.IntPtr unmanagedAgg_ = ((Autodesk.AutoCAD.Runtime.DisposableWrapper) (value)).UnmanagedObject;
-                (*((long*) (unmanagedThis_))) = ((long) (unmanagedAgg_.ToPointer()));
+                System.IntPtr unmanagedDimension = ((Autodesk.AutoCAD.Runtime.DisposableWrapper) (value)).UnmanagedObject;
+                (*((long*) (unmanagedThis_))) = ((long) (unmanagedDimension.ToPointer()));
             }
         }
     }
@@ -577,8 +577,7 @@ namespace Autodesk.AutoCAD.Internal {
             if ((System.IntPtr.Zero == unmanagedDoc)) {
                 throw new System.ArgumentException("doc->UnmanagedObject should be a valid pointer.");
             }
-            System.IntPtr unmanagedTimber = doc.UnmanagedObject;
-            HICON__* unmanagedResult_ = Module1.acedGetDwgFrameIcon(((AcApDocument*) (unmanagedTimber.ToPointer())));
+            HICON__* unmanagedResult_ = Module1.acedGetDwgFrameIcon(((AcApDocument*) (unmanagedDoc.ToPointer())));
             System.IntPtr result = new System.IntPtr(unmanagedResult_);
             // Icon.FromHandle does not take ownership, so the native icon is not destroyed when
             // this Icon is disposed.

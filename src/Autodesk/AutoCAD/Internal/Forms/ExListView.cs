@@ -1075,10 +1075,10 @@ namespace Autodesk.AutoCAD.Internal.Forms
                                 oldState = (bOldState)?CheckState.Unchecked:
                                                        CheckState.Checked;
 
-                                ItemCheckEventArgs crgs = new ItemCheckEventArgs(itemNo,
+                                ItemCheckEventArgs checkArgs = new ItemCheckEventArgs(itemNo,
 			                                                              newState,
 			                                                              oldState);
-                                AfterItemCheck(this, crgs);
+                                AfterItemCheck(this, checkArgs);
                             }
                         }
 
@@ -1346,8 +1346,8 @@ namespace Autodesk.AutoCAD.Internal.Forms
             // make sure the last one is gone
             HideColumnLabelEditTextbox();
 
-            ExColumnHeader headr = (ExColumnHeader)Columns[colIndex];
-            if ( !headr.AllowCellEdit )
+            ExColumnHeader header = (ExColumnHeader)Columns[colIndex];
+            if ( !header.AllowCellEdit )
                 return;
 
             Rectangle    headerRect;
@@ -1629,20 +1629,20 @@ namespace Autodesk.AutoCAD.Internal.Forms
             }
             m_originalText = null;
 
-            Point headerPt = (Point)m_textbox.Tag;
-            int columnIndex = headerPt.X, itemIndex = headerPt.Y;
-            DebugUtil.Assert(itemIndex >= 0);
+            Point cell = (Point)m_textbox.Tag;
+            int rowIndex = cell.X, columnIndex = cell.Y;
+            DebugUtil.Assert(columnIndex >= 0);
 
             // An X of -1 in Tag marks a header label edit. Otherwise it is a cell edit.
-            if (columnIndex == -1)
+            if (rowIndex == -1)
             {
-                LabelEditEventArgs large = new LabelEditEventArgs(itemIndex,null);
-                OnHideColumnLabelEdit(large);
+                LabelEditEventArgs largs = new LabelEditEventArgs(columnIndex,null);
+                OnHideColumnLabelEdit(largs);
             }
             else
 	        {
-                ListViewCellEditEventArgs large = new ListViewCellEditEventArgs(columnIndex, itemIndex, null);
-                OnHideCellEdit(large);
+                ListViewCellEditEventArgs largs = new ListViewCellEditEventArgs(rowIndex, columnIndex, null);
+                OnHideCellEdit(largs);
             }
         }
 
@@ -1687,10 +1687,10 @@ namespace Autodesk.AutoCAD.Internal.Forms
         {
             DebugUtil.Assert(null != m_textbox);
 
-            Point headerPt = (Point)m_textbox.Tag;
-            int columnIndex = headerPt.X, itemIndex = headerPt.Y;
-            DebugUtil.Assert(itemIndex >= 0);
-            if ( itemIndex < 0)
+            Point cell = (Point)m_textbox.Tag;
+            int rowIndex = cell.X, columnIndex = cell.Y;
+            DebugUtil.Assert(columnIndex >= 0);
+            if ( columnIndex < 0)
             {
                 HideColumnLabelEditTextbox();
                 return;
@@ -1708,9 +1708,9 @@ namespace Autodesk.AutoCAD.Internal.Forms
             m_textbox.Enabled = false;
             bool eaCancel = false;
 
-            if (columnIndex == -1)
+            if (rowIndex == -1)
             {
-                LabelEditEventArgs largs = new LabelEditEventArgs(itemIndex, newValue);
+                LabelEditEventArgs largs = new LabelEditEventArgs(columnIndex, newValue);
                 OnAfterColumnLabelEdit(largs);
 
                 eaCancel = largs.CancelEdit;
@@ -1722,14 +1722,14 @@ namespace Autodesk.AutoCAD.Internal.Forms
             }
             else
             {
-                ListViewCellEditEventArgs largs = new ListViewCellEditEventArgs(columnIndex, itemIndex, newValue);
+                ListViewCellEditEventArgs largs = new ListViewCellEditEventArgs(rowIndex, columnIndex, newValue);
                 OnAfterCellEdit(largs);
 
                 eaCancel = largs.CancelEdit;
                 if ( !eaCancel && largs.Label != null )
                 {
-                    ListViewItem li = (ListViewItem)Items[columnIndex];
-                    li.SubItems[itemIndex].Text = largs.Label;
+                    ListViewItem li = (ListViewItem)Items[rowIndex];
+                    li.SubItems[columnIndex].Text = largs.Label;
                 }
             }
             if ( !eaCancel )

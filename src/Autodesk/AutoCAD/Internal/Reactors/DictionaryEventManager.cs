@@ -46,9 +46,9 @@ namespace Autodesk.AutoCAD.Internal.Reactors
             // the call does nothing.
             if (mpObjectReactor != null)
             {
-                if (mDbOjbectModifiedEvent != null)
+                if (mDbObjectModifiedEvent != null)
                 {
-                    mDbOjbectModifiedEvent(this, System.EventArgs.Empty);
+                    mDbObjectModifiedEvent(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -107,8 +107,8 @@ namespace Autodesk.AutoCAD.Internal.Reactors
                     throw new System.InvalidOperationException(
                         "Object Reactor is not initialized");
                 }
-                mDbOjbectModifiedEvent = (System.EventHandler)System.Delegate.Combine(
-                        mDbOjbectModifiedEvent, value);
+                mDbObjectModifiedEvent = (System.EventHandler)System.Delegate.Combine(
+                        mDbObjectModifiedEvent, value);
             }
             remove
             {
@@ -117,8 +117,8 @@ namespace Autodesk.AutoCAD.Internal.Reactors
                     throw new System.InvalidOperationException(
                         "Object Reactor is not initialized");
                 }
-                mDbOjbectModifiedEvent = (System.EventHandler)System.Delegate.Remove(
-                        mDbOjbectModifiedEvent, value);
+                mDbObjectModifiedEvent = (System.EventHandler)System.Delegate.Remove(
+                        mDbObjectModifiedEvent, value);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Autodesk.AutoCAD.Internal.Reactors
         private unsafe AcMgdDictionaryReactor *
         mpDictionaryReactor;
         
-        private System.EventHandler mDbOjbectModifiedEvent;
+        private System.EventHandler mDbObjectModifiedEvent;
         private System.EventHandler mDbDictionaryModifiedEvent;
         private bool
         mbEnabled;
