@@ -6,7 +6,7 @@ public class AcAeNetServices
   /// Static, so a single procedure is shared process-wide. It stays null until
   /// SetInvokeLookupDialogProc is called.
   /// </summary>
-  private static InvokeLookupDialog mpInvokeLookupDialogProc = (InvokeLookupDialog) null;
+  private static InvokeLookupDialog mpInvokeLookupDialogProc = null;
 
   public static void SetInvokeLookupDialogProc(InvokeLookupDialog pProc) => AcAeNetServices.mpInvokeLookupDialogProc = pProc;
 

@@ -20,10 +20,10 @@ internal struct AcDbDate {
     /// are handled.
     /// </summary>
     public static unsafe void CopyFrom(AcDbDate* date, AcDbDate* other) {
-        Module1.CopyDate(((AcDbDate*) (date)), ((AcDbDate*) (other)));
+        Module1.CopyDate(date, other);
     }
 
     public static unsafe void Reset(AcDbDate* date) {
-        Module1.ResetDate(((AcDbDate*) (date)));
+        Module1.ResetDate(date);
     }
 }

@@ -122,7 +122,7 @@ public class LookupColumnDescriptorCollection : DisposableWrapper,
     get
     {
       if ((m_i >= 0) && (m_i < m_col.Count)) {
-        return((object)m_col[m_i]);
+        return(m_col[m_i]);
       }
       else
         throw new InvalidOperationException();

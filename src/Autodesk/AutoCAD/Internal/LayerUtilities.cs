@@ -169,8 +169,7 @@ namespace Autodesk.AutoCAD.Internal
             }
 
             Control control;
-            IntPtr forFocusWins = new System.IntPtr((void*)pFocusedWindow);
-            IntPtr handle = forFocusWins;
+            IntPtr handle = new System.IntPtr(pFocusedWindow);
 
             if (handle != IntPtr.Zero)
             {
@@ -186,8 +185,6 @@ namespace Autodesk.AutoCAD.Internal
 
                     if (control is Form)
                     {
-                        Cursor current = Cursor.Current;
-
                         Point mousePos = System.Windows.Forms.Control.MousePosition;
                         // The client rectangle is mapped to screen coordinates because
                         // MousePosition is in screen coordinates. For example, a form whose client
@@ -206,8 +203,7 @@ namespace Autodesk.AutoCAD.Internal
                         return false;
                     }
 
-                    IntPtr localHandle = control.Parent.Handle;
-                    handle = localHandle;
+                    handle = control.Parent.Handle;
                 } while (handle != IntPtr.Zero);
 
                 return false;
@@ -243,7 +239,7 @@ namespace Autodesk.AutoCAD.PropertyInspector
     {
         internal unsafe CCollectableObject* GetImpObj()
         {
-            IntPtr value = (IntPtr)base.UnmanagedObject;
+            IntPtr value = base.UnmanagedObject;
             return (CCollectableObject*)(value.ToPointer());
         }
         /// <summary>
@@ -446,7 +442,7 @@ namespace Autodesk.AutoCAD.PropertyInspector
     {
         internal unsafe CCollectionVector* GetImpObj()
         {
-            IntPtr value = (IntPtr)base.UnmanagedObject;
+            IntPtr value = base.UnmanagedObject;
             return (CCollectionVector*)(value.ToPointer());
         }
         internal CollectionVector(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) :
@@ -860,7 +856,6 @@ namespace Autodesk.AutoCAD.Internal
             System.Drawing.Brush blackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
             try
             {
-                System.Drawing.Point location = this.Location;
                 e.Graphics.FillRectangle(blackBrush, 0, 0, this.Width, this.Height);
             }
             finally
@@ -868,7 +863,7 @@ namespace Autodesk.AutoCAD.Internal
                 // Dispose of the brush.
 
                 if (blackBrush != null)
-                    ((IDisposable)blackBrush).Dispose();
+                    blackBrush.Dispose();
             }
         }
     }
@@ -1008,7 +1003,6 @@ namespace Autodesk.AutoCAD.Internal
             System.Drawing.Brush blackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
             try
             {
-                System.Drawing.Point location = this.Location;
                 e.Graphics.FillRectangle(blackBrush, 0, 0, this.Width, this.Height);
             }
             finally
@@ -1016,7 +1010,7 @@ namespace Autodesk.AutoCAD.Internal
                 // Dispose of the brush.
 
                 if (blackBrush != null)
-                    ((IDisposable)blackBrush).Dispose();
+                    blackBrush.Dispose();
             }
         }
     }
@@ -1128,7 +1122,7 @@ namespace Autodesk.AutoCAD.Internal
                 finally
                 {
                     if (backgroundBrush != null)
-                        ((IDisposable)backgroundBrush).Dispose();
+                        backgroundBrush.Dispose();
                     graphicsObject.Dispose();
                 }
                 // Indicates we processed the WM_ERASEBKGND and so the

@@ -63,12 +63,12 @@ namespace Autodesk.AutoCAD.Internal {
                 IPESettings* unmanagedThis_ = this.GetImpObj();
                 // Reads the first byte of the native struct as the flag, so this depends on the
                 // field being at offset zero.
-                return ((bool) ((*((bool*) (unmanagedThis_)))));
+                return (*((bool*) (unmanagedThis_)));
             }
             [param: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set {
                 IPESettings* unmanagedThis_ = this.GetImpObj();
-                (*((bool*) (unmanagedThis_))) = ((bool) (value));
+                (*((bool*) (unmanagedThis_))) = value;
             }
         }
     }
@@ -129,7 +129,7 @@ namespace Autodesk.AutoCAD.Internal {
         /// runs first.
         /// </summary>
         protected sealed override unsafe void DeleteUnmanagedObject() {
-          Module1.delete(((IPEParaState*) (GetImpObj())));
+          Module1.delete(GetImpObj());
         }
 
         internal unsafe IPEParaState* GetImpObj() {
@@ -154,7 +154,7 @@ namespace Autodesk.AutoCAD.Internal {
     [Autodesk.AutoCAD.Runtime.Wrapper("IPEDimState")]
     public sealed partial class IPEDimensionStateWrapper : DisposableWrapper, ICloneable {
         protected sealed override unsafe void DeleteUnmanagedObject() {
-          Module1.delete(((IPEDimState*) (GetImpObj())));
+          Module1.delete(GetImpObj());
         }
 
         internal unsafe IPEDimState* GetImpObj() {
@@ -239,12 +239,12 @@ namespace Autodesk.AutoCAD.Internal {
             get {
                 IPEState* unmanagedThis_ = this.GetImpObj();
                 // The undo flag is the byte at offset zero of the native state.
-                return ((bool) ((*((bool*) (unmanagedThis_)))));
+                return (*((bool*) (unmanagedThis_)));
             }
             [param: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set {
                 IPEState* unmanagedThis_ = this.GetImpObj();
-                (*((bool*) (unmanagedThis_))) = ((bool) (value));
+                (*((bool*) (unmanagedThis_))) = value;
             }
         }
     }
@@ -395,7 +395,7 @@ namespace Autodesk.AutoCAD.Internal {
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool IsInCommandStack(Autodesk.AutoCAD.Runtime.CommandFlags flags) {
-            return ((bool) (Module1.acedIsInCommandStack(((int) (flags)))));
+            return Module1.acedIsInCommandStack(((int) (flags)));
         }
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -408,7 +408,7 @@ namespace Autodesk.AutoCAD.Internal {
         public static bool ImpliedSelectionIsActive {
             [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get {
-                return ((bool) (Module1.acedSSPickfirstIsActive()));
+                return Module1.acedSSPickfirstIsActive();
             }
         }
 
@@ -429,12 +429,12 @@ namespace Autodesk.AutoCAD.Internal {
             // Switches the floating-window hook as well as customizable mode, so enabling drag and
             // drop also enables floating windows.
             Module1.EnableFloatingWindowsHook((bEnable == true) ? 1 : 0);
-            Module1.enableCustomizableMode(((bool) (bEnable)));
+            Module1.enableCustomizableMode(bEnable);
         }
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool IsPointOverToolbar(int x, int y) {
-            return ((bool) (Module1.isPointOverToolbar(x, y)));
+            return Module1.isPointOverToolbar(x, y);
         }
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -444,7 +444,7 @@ namespace Autodesk.AutoCAD.Internal {
                 return false;
             }
             System.IntPtr unmanagedDoc = doc.UnmanagedObject;
-            return ((bool) (Module1.acedIsDocumentInBlockEditor(((AcApDocument*) (unmanagedDoc.ToPointer())))));
+            return Module1.acedIsDocumentInBlockEditor(((AcApDocument*) (unmanagedDoc.ToPointer())));
         }
 
         public static unsafe void SetFocusToDwgView() {
@@ -458,12 +458,12 @@ namespace Autodesk.AutoCAD.Internal {
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool ViewHasChanged() {
-            return ((bool) (Module1.acedViewHasChanged()));
+            return Module1.acedViewHasChanged();
         }
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool HistoryStatus() {
-            return ((bool) (Module1.acedGetHistoryStatus()));
+            return Module1.acedGetHistoryStatus();
         }
 
         public static void PostCommandPrompt() {
@@ -484,7 +484,7 @@ namespace Autodesk.AutoCAD.Internal {
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool CUIIsUsingSmallIcon() {
-            return ((bool) (Module1.cuiIsUsingSmallIcon()));
+            return Module1.cuiIsUsingSmallIcon();
         }
 
         public static void CUIEndTransferBitmaps() {
@@ -505,7 +505,7 @@ namespace Autodesk.AutoCAD.Internal {
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool GetHideWarningDialogs(uint nType) {
-            return ((bool) (Module1.acedGetHideWarningDialogs(nType)));
+            return Module1.acedGetHideWarningDialogs(nType);
         }
 
         public static void SetMoreHideWarningDialogs(uint nType, [MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bValue) {
@@ -514,7 +514,7 @@ namespace Autodesk.AutoCAD.Internal {
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool GetMoreHideWarningDialogs(uint nType) {
-            return ((bool) (Module1.acedGetMoreHideWarningDialogs(nType)));
+            return Module1.acedGetMoreHideWarningDialogs(nType);
         }
 
         public static void GraphScr() {
@@ -547,12 +547,12 @@ namespace Autodesk.AutoCAD.Internal {
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool IsInBackgroundMode() {
-            return ((bool) (Module1.acedIsInBackgroundMode()));
+            return Module1.acedIsInBackgroundMode();
         }
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool InitDialog([MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bUseDialog) {
-            return (((int) (Module1.acedInitDialog((bUseDialog == true) ? 1 : 0))) != 0);
+            return (Module1.acedInitDialog((bUseDialog == true) ? 1 : 0) != 0);
         }
 
         public static void ZoomAuto(short type, double a1, double a2, double a3, double a4) {
@@ -566,7 +566,7 @@ namespace Autodesk.AutoCAD.Internal {
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool IsOverrideActive() {
-            return ((bool) (Module1.acedIsOverrideActive()));
+            return Module1.acedIsOverrideActive();
         }
 
         public static unsafe System.Drawing.Icon GetDwgFrameIcon(Autodesk.AutoCAD.ApplicationServices.Document doc) {
@@ -610,7 +610,7 @@ namespace Autodesk.AutoCAD.Internal {
             // Unlike IsDocumentInBlockEditor, there is no null check, so a null document throws
             // here.
             System.IntPtr unmanagedDoc = doc.UnmanagedObject;
-            return ((bool) (Module1.acedIsLinkedObjectExist(((AcApDocument*) (unmanagedDoc.ToPointer())))));
+            return Module1.acedIsLinkedObjectExist(((AcApDocument*) (unmanagedDoc.ToPointer())));
         }
 
         public static void SetRibbonState([MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state) {
@@ -638,7 +638,7 @@ namespace Autodesk.AutoCAD.Internal {
         public static bool IsCuiCommandEnabled {
             [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get {
-                return ((bool) (Module1.GetCuiCommandEnabled()));
+                return Module1.GetCuiCommandEnabled();
             }
         }
 

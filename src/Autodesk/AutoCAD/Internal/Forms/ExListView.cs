@@ -711,7 +711,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
         /// </summary>
         protected virtual void SetColumnSortImage(int columnIndex, SortOrder order)
         {
-            IntPtr hwndHeader = SendMessage(Handle, (int)LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
+            IntPtr hwndHeader = SendMessage(Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
             if (hwndHeader == IntPtr.Zero)
             {
                 return;
@@ -719,9 +719,9 @@ namespace Autodesk.AutoCAD.Internal.Forms
 
             // The margin and image list are sent to the header on every call, so the arrows show
             // even when the header was recreated.
-            IntPtr hr = SendMessage(hwndHeader, (int)HDM_SETBITMAPMARGIN, new IntPtr(2), IntPtr.Zero);
+            SendMessage(hwndHeader, HDM_SETBITMAPMARGIN, new IntPtr(2), IntPtr.Zero);
 
-           IntPtr hr2 = SendMessage(hwndHeader, (int)HDM_SETIMAGELIST, IntPtr.Zero, m_imageList.Handle);
+           SendMessage(hwndHeader, HDM_SETIMAGELIST, IntPtr.Zero, m_imageList.Handle);
 
             LVCOLUMN lvd = new LVCOLUMN();
             lvd.mask = LVCF_FMT | LVCF_IMAGE;
@@ -755,7 +755,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
             lvd.pszText = IntPtr.Zero;
 
             IntPtr wparam = new IntPtr(columnIndex);
-            SendMessageSetColumn(Handle, (int)LVM_SETCOLUMN, wparam, ref lvd);
+            SendMessageSetColumn(Handle, LVM_SETCOLUMN, wparam, ref lvd);
         }
 
         /// <summary>
@@ -1010,10 +1010,10 @@ namespace Autodesk.AutoCAD.Internal.Forms
 			HD_HITTESTINFO hd = new HD_HITTESTINFO();
 			hd.pt = pt;        
 			// HDM_HITTEST returns -1 when no header item is under the point.
-			if ( SendMessageHitTest(hWnd, (int)HDM_HITTEST, IntPtr.Zero, ref hd) < 0 )
+			if ( SendMessageHitTest(hWnd, HDM_HITTEST, IntPtr.Zero, ref hd) < 0 )
 				return -1;
 
-			return (int)hd.iItem;
+			return hd.iItem;
 		}
 
         // returns true if rectangle was set; false on error
@@ -1273,7 +1273,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
             loInfo.pt.x = pnt.X;
             loInfo.pt.y = pnt.Y;
 
-            return SendMessageItemHitTest(Handle, (int)LVM_HITTEST, IntPtr.Zero, ref loInfo);
+            return SendMessageItemHitTest(Handle, LVM_HITTEST, IntPtr.Zero, ref loInfo);
         }
 
         /// <summary>
@@ -1297,8 +1297,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
                 // y is kept in the upper 16 bits so it can be combined with the new x.
                 int y = (HIWORD((uint)lParam) & 0xFFFF) << 16;
 
-                int temp = m_columns[0].Width;
-                lParam = temp | y;
+                lParam = m_columns[0].Width | y;
 
                 lparam = new IntPtr(lParam);
             }
@@ -1346,7 +1345,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
             // make sure the last one is gone
             HideColumnLabelEditTextbox();
 
-            ExColumnHeader header = (ExColumnHeader)Columns[colIndex];
+            ExColumnHeader header = Columns[colIndex];
             if ( !header.AllowCellEdit )
                 return;
 
@@ -1433,7 +1432,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
             bool haveEditableCells = false;
             for (int i = 0; i < Columns.Count; i++)
             {
-                if (((ExColumnHeader)Columns[i]).AllowCellEdit)
+                if (Columns[i].AllowCellEdit)
                 {
                     haveEditableCells = true;
                     break;
@@ -1728,7 +1727,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
                 eaCancel = largs.CancelEdit;
                 if ( !eaCancel && largs.Label != null )
                 {
-                    ListViewItem li = (ListViewItem)Items[rowIndex];
+                    ListViewItem li = Items[rowIndex];
                     li.SubItems[columnIndex].Text = largs.Label;
                 }
             }
