@@ -9,7 +9,7 @@ using Autodesk.AutoCAD;
 using System.Windows;
 
 /// <summary>
-/// The declared size is 16 bytes, though only one 8-byte field is shown, so the native layout
+/// The declared size is 16 bytes, though only one 8-byte field is declared, so the native layout
 /// reserves more than that field.
 /// </summary>
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]

@@ -27,7 +27,7 @@ namespace Autodesk.AutoCAD.Internal
 		{
 			get
 			{
-				// Stays null until something assigns the field; nothing shown here does.
+				// Stays null until something assigns the field; nothing in this class does.
 				return blockList;
 			}
 		}

@@ -11,7 +11,7 @@ using Autodesk.AutoCAD;
 namespace Autodesk.AutoCAD.Internal {
     /// <summary>
     /// Managed view of a native visual style set. The node and model pointers are not read or
-    /// written in the members shown.
+    /// written by any member of this class.
     /// </summary>
     [Autodesk.AutoCAD.Runtime.Wrapper("AcVisualStyleSet")]
     public class VisualStyleSet : Autodesk.AutoCAD.Runtime.RXObject {
