@@ -11,8 +11,8 @@ namespace Autodesk.AutoCAD.Internal
     public sealed unsafe class TrueColorPicker : ComboBoxWrapper
 	{
         /// <summary>
-        /// The same pointer is read as a TrueColorPickerImpl here and then cast to the native combo type
-        /// for the calls below.
+        /// The same pointer is read as a TrueColorPickerImpl here and then cast to the native combo
+        /// type for the calls below.
         /// </summary>
         TrueColorPickerImpl* imp() { return (TrueColorPickerImpl*)m_pCtrl; }
 
